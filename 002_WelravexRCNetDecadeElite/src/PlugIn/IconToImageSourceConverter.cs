@@ -1,0 +1,83 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Media;
+
+namespace Welravex.RCNet.DecadeElite.PlugIn
+{
+    /// <summary>
+    /// values[0] is either an array of icon objects indexed by values[1] or a single minimal icon
+    /// object, and the converter parameter chooses which icon to return at 64x64.
+    /// </summary>
+    public class IconToImageSourceConverter : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            ImageSource img = null;
+            if (values[0] is DecadeIconsObject[])
+            {
+                int num = 0;
+                // If no index binding is supplied, the first entry is used.
+                if (values.Length > 1)
+                {
+                    num = System.Convert.ToInt32(values[1]);
+                }
+                DecadeIconsObject[] dios = values[0] as DecadeIconsObject[];
+                // An index past the end of the array gives null, not an exception.
+                if (dios != null && dios.Length > num)
+                {
+                    if (values.Length > 1)
+                    {
+                        num = System.Convert.ToInt32(values[1]);
+                    }
+                    if (parameter is string text)
+                    {
+                        switch (text)
+                        {
+                            case "oven":
+                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Temperature, 64, 64);
+                                return img;
+                            // The minimal object supports only "oven" and "uncomp"; "mode" and
+                            // "ic" return null for it.
+                            case "uncomp":
+                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Cell, 64, 64);
+                                return img;
+                            case "mode":
+                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Mode, 64, 64);
+                                return img;
+                            case "ic":
+                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Acqui, 64, 64);
+                                return img;
+                        }
+                    }
+                    return null;
+                }
+            }
+            else if (values[0] is DecadeIconsObjectMinimal)
+            {
+                DecadeIconsObjectMinimal dio = values[0] as DecadeIconsObjectMinimal;
+                if (dio != null)
+                {
+                    if (parameter is string text2)
+                    {
+                        switch (text2)
+                        {
+                            case "oven":
+                                img = dio.GetImageSourceFromIcon(dio.Icon_Temperature, 64, 64);
+                                return img;
+                            case "uncomp":
+                                img = dio.GetImageSourceFromIcon(dio.Icon_Cell, 64, 64);
+                                return img;
+                        }
+                    }
+                    return null;
+                }
+            }
+            return img;
+        }
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new System.NotSupportedException();
+        }
+    }
+}
