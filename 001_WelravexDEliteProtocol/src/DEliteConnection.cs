@@ -395,7 +395,7 @@ namespace Welravex.DEliteProtocol
                 if (bytes == null)
                 {
                     DecadeLogger.Debug("[ReceiveCallback] Null - Communication is closing");
-                    throw new DEliteException("");
+                    throw new DEliteException("", new Exception());
                 }
 
                 // Connection closed de USB adapter
@@ -404,7 +404,7 @@ namespace Welravex.DEliteProtocol
                     // Zero bytes from EndRead means the stream ended, such as when the adapter is
                     // removed.
                     DecadeLogger.Debug("[ReceiveCallback] Zero - Communication closed by the removed end point");
-                    throw new DEliteException("");
+                    throw new DEliteException("", new Exception());
                 }
 
                 // Data -> parser

@@ -595,10 +595,10 @@ namespace Welravex.DEliteProtocol
                         // Other leading characters pass through unchanged.
                         switch (Convert.ToChar(responseContent[0]))
                         {
-                            case (char)ASCIIControlEnum.ACK: responseContent = "ACK"; break;
+                            case UnicodeCtrls.ACK: responseContent = "ACK"; break;
                             // For 7C and 73 a NACK is dropped without storing or pulsing. The
                             // query keeps waiting for its next line or times out.
-                            case (char)ASCIIControlEnum.NACK:
+                            case UnicodeCtrls.NACK:
                                 /// <NOTE Patch for v2.1.20>
                                 if (QueriesBuffer.Peek().SentCommand.cmdId == "7C" || QueriesBuffer.Peek().SentCommand.cmdId == "73") // 7C: gradient data | 73: Log Loose detail file
                                 {
@@ -613,7 +613,7 @@ namespace Welravex.DEliteProtocol
                                 break;
                             // DoQuery maps CMD_ERR to NotQueriedException, or to an empty payload
                             // for 7C and 73.
-                            case (char)ASCIIControlEnum.CANCEL: responseContent = "CMD_ERR"; break;
+                            case UnicodeCtrls.NACK0: responseContent = "CMD_ERR"; break;
                         }
                     }
                     else
@@ -628,7 +628,7 @@ namespace Welravex.DEliteProtocol
                                 {
                                     // The checksum covers STX + payload + ETX. A checksum field of
                                     // "CKSUM_ERR" forces the error as well.
-                                    if (args.Checksum == "CKSUM_ERR" || COMUtils.CheckSum((char)ASCIIControlEnum.STX + responseContent + (char)ASCIIControlEnum.ETX) != args.Checksum)
+                                    if (args.Checksum == "CKSUM_ERR" || COMUtils.CheckSum(UnicodeCtrls.STX + responseContent + UnicodeCtrls.ETX) != args.Checksum)
                                         responseContent = "CKSUM_ERR";
                                 }
                             }
