@@ -6,11 +6,9 @@ using Agilent.RapidControl;
 using Agilent.RapidControl.UI.MethodInterfaces;
 using System.Collections.Generic;
 using System.Windows.Forms.DataVisualization.Charting;
-using Big_Screen.Unaxis.DataMonitorInterface;
 
 using Welravex.RCNet.DecadeElite.Helper;
 using Welravex.RCNet.DecadeElite.Timetable;
-using Welravex.RCNet.DecadeElite.Types;
 
 using Decade.Log;
 

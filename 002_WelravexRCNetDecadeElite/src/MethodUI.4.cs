@@ -10,7 +10,7 @@ using Agilent.RapidControl.Types;
 using Agilent.RapidControl.Utilities;
 using Agilent.RapidControl.UI.MethodInterfaces;
 
-using Cymetra.DEliteProtocol;
+using Welravex.DEliteProtocol;
 using Welravex.RCNet.DecadeElite.Helper;
 using Decade.Log;
 

@@ -152,7 +152,7 @@ namespace Welravex.RCNet.DecadeElite.Attributes
         /// <summary>
         /// ModesAttribute is not AllowMultiple by default; one list of modes per property.
         /// </summary>
-        public ModesAttribute(string[] modes)
+        public ModesAttribute(params string[] modes)
         {
             Modes = modes;
         }
@@ -207,7 +207,7 @@ namespace Welravex.RCNet.DecadeElite.Attributes
         private readonly List<object> possibleValues = new List<object>();
 
         /// <summary>Supports lists of void, int, double or string.</summary>
-        public PossibleValuesAttribute(int[] possibleValues)
+        public PossibleValuesAttribute(params int[] possibleValues)
             : this((Array)possibleValues)
         {}
 

@@ -234,7 +234,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
         /// </summary>
         /// <param name="theType">The type to search.</param>
         /// <returns>An array of property information for each public get property.</returns>
-        internal static PropertyInfo[] GetPublicInstProperties(Type theType)
+        internal static PropertyInfo[] GetPublicInstProperties(this Type theType)
         {
             PropertyInfo[] theProps;
 

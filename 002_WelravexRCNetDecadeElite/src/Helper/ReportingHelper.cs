@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using static Welravex.RCNet.DecadeElite.Helper.MethodDataObject;
+using static Welravex.RCNet.DecadeElite.MethodDataObject;
 
 //--------------------------------------
 namespace Welravex.RCNet.DecadeElite.Helper

@@ -20,7 +20,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
     /// when direct control and auto-zero are allowed. It forwards commands to the provider, tagged
     /// with DeviceNumber.
     /// </summary>
-    public class DecadeElitePlugIn : IInternalPlugIn, INotifyPropertyChanged
+    public class DecadeElitePlugIn : IInternalPlugIn, INotifyPropertyChanged, IRCStatusDashboardPlugIn
     {
         #region IRCStatusDashboardPlugIn
 

@@ -73,9 +73,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 }
                 else if (args.Command == CommandLibrary.CommandMarker)
                 {
-                    // The cast throws if CellIsCo is not a bool, and the catch below then shows
-                    // that error.
-                    DirectControl dc = new DirectControl((bool)plugin.CellIsCo, "Send Marker");
+                    DirectControl dc = new DirectControl(plugin.CellIsCo, "Send Marker");
                     if (sender is FrameworkElement fw)
                     {
                         if (fw != null)

@@ -100,7 +100,9 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
         {
             On,
             Off,
-            Stabilizing
+            Stabilizing,
+            PRG = Off,
+            Warning = Stabilizing
         }
 
         public ImageSource GetImageSourceFromIcon(Icon icon, int width = 64, int height = 64)

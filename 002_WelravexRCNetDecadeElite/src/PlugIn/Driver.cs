@@ -13,7 +13,6 @@ using Welravex.RCNet.DecadeElite.Generic;
 using Welravex.RCNet.DecadeElite.Helper;
 using Welravex.RCNet.DecadeElite.Properties;
 using Welravex.RCNet.DecadeElite.ResourceProvider;
-using Welravex.RCNet.DecadeElite.UI;
 using Welravex.RCNet.Helper;
 using System.Net.Sockets;
 

@@ -1,4 +1,4 @@
-using Cymetra.CDSpecificLibraries.MethodDataObject;
+using static Welravex.RCNet.DecadeElite.MethodDataObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;

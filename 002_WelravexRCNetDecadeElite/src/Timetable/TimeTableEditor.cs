@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows;
 using System.ComponentModel;
-using Cymetra.DEliteProtocol;
+using Welravex.DEliteProtocol;
 
 namespace Welravex.RCNet.DecadeElite.Timetable
 {
@@ -481,7 +481,7 @@ namespace Welravex.RCNet.DecadeElite.Timetable
 				switch (action.ValueType)
 				{
 					case ActionProperties.EValueType.FloatValue:
-					case ActionProperties.EValueType.IntValue:
+					case ActionProperties.EValueType.IntegerValue:
 						errorText = Validator.ValidateAction(action, valueString);
 						break;
 				}
