@@ -886,7 +886,7 @@ namespace Welravex.RCNet.DecadeElite
             /// The times for pulse2 potentials in pulse mode in ms.
             /// </summary>
             [Name("Attribute_Name_Method_PulseTimes2")]
-            [Unit("Attribute_Unit_Millisecond")]
+            [Unit("Attribute_Unit_MilliSecond")]
             [Modes("Pulse2")]
             [XmlElement("pulseTime2")]
             [DriverResourceIgnore]

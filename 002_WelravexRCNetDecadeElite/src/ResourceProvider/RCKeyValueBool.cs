@@ -1,0 +1,14 @@
+namespace Welravex.RCNet.DecadeElite.ResourceProvider
+{
+    using Agilent.RapidControl.KeyValueInterfaces;
+
+    /// <summary>
+    /// bool型の値を提供するIRCKeyValue
+    /// </summary>
+    /// <remarks>
+    /// IRCKeyValueの実装の詳細はクラスの基底を参照する。
+    /// </remarks>
+    class RCKeyValueBool : RCKeyValueBase<bool>, IRCKeyValueBool
+    {
+    }
+}
