@@ -123,8 +123,8 @@ namespace Welravex.RCNet.DecadeElite.Generic
         public void Execute()
         {
             // Only the command name is sent; this item carries no parameter.
-            var response = CommandBase.Serialize(directControlCommand);
-            controlProvider.DoDirectControl(response);
+            // GenericIF.DoDirectControl serializes it for the host.
+            controlProvider.DoDirectControl(directControlCommand);
         }
     }
 }
