@@ -1261,9 +1261,9 @@ namespace Welravex.RCNet.DecadeElite
                     AbortRun("Device is Terminated");
                 }
 
-                // dElite is assumed non-null here. Termination only follows a successful
-                // InitializeDevice.
-                if (dElite.isMonitoring)
+                // dElite is null after a communication error until the reconnect thread builds a
+                // new one.
+                if (dElite != null && dElite.isMonitoring)
                 {
                     dElite.StopMonitoring();
                 }
@@ -1274,7 +1274,7 @@ namespace Welravex.RCNet.DecadeElite
                 {
                     wantsToConnect = false;
 
-                    if (dElite.IsConnected)
+                    if (dElite != null && dElite.IsConnected)
                     {
                         try
                         {
@@ -2781,7 +2781,7 @@ namespace Welravex.RCNet.DecadeElite
         {
             // Without a valid license, Standby is downgraded to Offline and the license warning is
             // shown.
-            if (!dElite.LicenseIsValid && state == EDeviceReadyStates.Standby)
+            if (state == EDeviceReadyStates.Standby && !dElite.LicenseIsValid)
             {
                 state = EDeviceReadyStates.Offline;
                 statusDataObject.notReadyInfo = Resources.Warning_NoLicense;
