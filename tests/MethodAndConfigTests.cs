@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using System.Xml.Linq;
+using Agilent.RapidControl.ProcessInterfaces;
+using Agilent.RapidControl.Types;
+using Welravex.DeviceSimulator;
+using Welravex.RCNet.DecadeElite;
+using Welravex.RCNet.DecadeElite.Helper;
+using Welravex.RCNet.Helper;
+using Xunit;
+
+namespace Welravex.Tests
+{
+  public class MethodAndConfigTests
+  {
+    static object CreateProcessIF()
+    {
+      // ProcessIF is internal: the data system creates it by reflection.
+      object process = Activator.CreateInstance(typeof(ControlIF).Assembly.GetType("Welravex.RCNet.DecadeElite.ProcessIF"), true);
+      SerializableHelper.GetXml(new ConfigurationObject(), out string config);
+      ((IRCProcessIFMethod)process).SetConfigSettings(config);
+      return process;
+    }
+
+    [Fact]
+    public void MethodServices_ValidateReportAndAuditTheMethod()
+    {
+      object process = CreateProcessIF();
+      var methods = (IRCProcessIFMethod)process;
+      methods.GetDefaultMethodSettings(out string defaults);
+      methods.SetMethodSettings(defaults);
+      Assert.True(methods.ValidateEntireMethod());
+      Assert.Equal(EConsistentMethod.Consistent, ((IRCProcessIFMethodResolution)process).IsConsistentMethod(defaults, out string inconsistencies));
+
+      // The report names each parameter.
+      XDocument report = XDocument.Parse(((IRCProcessIFFormatMethodSettingsXML)process).FormatMethodSettingsXML());
+      var parameters = report.Descendants("Parameter").ToList();
+      Assert.Contains(parameters, p => (string)p.Attribute("Name") == "Oven temperature" && (string)p.Attribute("Value") == "35");
+      Assert.All(parameters, p => Assert.False(string.IsNullOrEmpty((string)p.Attribute("Name"))));
+
+      // The audit trail names the changed parameter with both values.
+      SerializableHelper.SetXml(out MethodDataObject changed, defaults);
+      changed.OvenTemperature = 40;
+      SerializableHelper.GetXml(changed, out string changedXml);
+      string audit = ((IRCProcessIFMethodSettingsAuditTrailXML)process).GetMethodSettingsAuditTrailXML(defaults, changedXml);
+      Assert.Contains(XDocument.Parse(audit).Descendants("AuditTrailText"), t => t.Value.Contains("Oven temperature") && t.Value.Contains("35") && t.Value.Contains("40"));
+
+      Assert.Throws<RCFatalException>(() => methods.SetMethodSettings("<not a method/>"));
+    }
+
+    [Fact]
+    public void ConfigUI_RetrievesTheDeviceAndSavesTheConfiguration()
+    {
+      var device = new SimulatedDevice();
+      device.Start(0);
+      try
+      {
+        var seed = new ConfigurationObject();
+        seed.ConnectionInfo.Type = DEliteConnectionInfo.ConnTypeTCP;
+        seed.ConnectionInfo.Address = "127.0.0.1";
+        seed.ConnectionInfo.Port = device.Port;
+        SerializableHelper.GetXml(seed, out string xml);
+
+        using (var ui = new ConfigUI())
+        {
+          ui.SetConfigSettings(xml);
+          Assert.True(ui.ValidateConfigSettings());
+          ui.GetConfigSettings(out string saved);
+          Assert.True(SerializableHelper.SetXml(out ConfigurationObject config, saved));
+          Assert.Equal("C0001", config.ControlBoardSerialNumber);
+          Assert.Equal("2.0", config.FirmwareRev);
+          Assert.Equal(device.Port, config.ConnectionInfo.Port);
+        }
+        Assert.False(device.Remote);
+      }
+      finally
+      {
+        device.Stop();
+      }
+    }
+  }
+}
