@@ -113,7 +113,7 @@ namespace Welravex.Host
 
         static void ShowDialog(string title, Control ui, bool pressOk, Func<bool> onOk)
         {
-            var form = new Form { Text = title, Width = 900, Height = 700 };
+            var form = new Form { Text = title, Width = 900, Height = 850 };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
             var okButton = new Button { Text = "OK" };
             var cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
