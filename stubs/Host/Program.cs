@@ -93,7 +93,17 @@ namespace Welravex.Host
 
         static void EditMethod(string config, string file, bool ok)
         {
-            var ui = new MethodUI();
+            MethodUI ui;
+            try
+            {
+                ui = new MethodUI();
+            }
+            catch (Exception ex) when (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono's DataGridView and its unimplemented charting (System.Windows.Forms.DataVisualization).
+                Console.WriteLine("The method editor does not run under Mono: " + ex.GetType().Name + ": " + ex.Message);
+                return;
+            }
             ui.SetConfigSettings(config);
             string method;
             if (File.Exists(file))
