@@ -78,5 +78,36 @@ namespace Welravex.Tests
         device.Stop();
       }
     }
+
+    [Fact]
+    public void ConfigUI_NameEditsMarkTheConfigurationDirtyAndTypeAndUnitsAreKept()
+    {
+      var seed = new ConfigurationObject { DeviceName = "ECD 1", DeviceType = "DECADE Elite", DeviceFullType = "DECADE Elite ECD" };
+      seed.ConnectionInfo.Type = DEliteConnectionInfo.ConnTypeTCP;
+      // No device answers there, so the configuration stays as loaded.
+      var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+      closed.Start();
+      seed.ConnectionInfo.Address = "127.0.0.1";
+      seed.ConnectionInfo.Port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+      closed.Stop();
+      seed.ICUnits[0] = "µA";
+      SerializableHelper.GetXml(seed, out string xml);
+
+      using (var ui = new ConfigUI())
+      {
+        ui.SetConfigSettings(xml);
+        Assert.False(ui.IsDirty());
+        var name = ui.Controls.Find("textDeviceName", true)[0];
+        name.Text = "ECD 2";
+        Assert.True(ui.IsDirty());
+        name.Text = "ECD 1";
+        Assert.False(ui.IsDirty());
+
+        ui.GetConfigSettings(out string saved);
+        SerializableHelper.SetXml(out ConfigurationObject config, saved);
+        Assert.Equal("DECADE Elite ECD", config.DeviceFullType);
+        Assert.Equal("µA", config.ICUnits[0]);
+      }
+    }
   }
 }

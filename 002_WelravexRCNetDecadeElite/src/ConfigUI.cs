@@ -172,24 +172,23 @@ namespace Welravex.RCNet.DecadeElite
             configurationObject.ShowValve = ckbShowValve.Checked;
             configurationObject.ShowOutpus = ckbShowOutputs.Checked;
 
-            // There is one entry per cell, each set to "nA". The unit combo boxes are not read
-            // here.
+            // There is one entry per cell, read from its unit combo box.
             configurationObject.ICUnits = new string[configurationObject.NumberOfCells];
             for (int i = 0; i < configurationObject.NumberOfCells; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        configurationObject.ICUnits[i] = "nA";
+                        configurationObject.ICUnits[i] = (string)comboBoxUnits1.SelectedItem;
                         break;
                     case 1:
-                        configurationObject.ICUnits[i] = "nA";
+                        configurationObject.ICUnits[i] = (string)comboBoxUnits2.SelectedItem;
                         break;
                     case 2:
-                        configurationObject.ICUnits[i] = "nA";
+                        configurationObject.ICUnits[i] = (string)comboBoxUnits3.SelectedItem;
                         break;
                     case 3:
-                        configurationObject.ICUnits[i] = "nA";
+                        configurationObject.ICUnits[i] = (string)comboBoxUnits4.SelectedItem;
                         break;
                 }
             }
@@ -256,7 +255,7 @@ namespace Welravex.RCNet.DecadeElite
             // NumericUpDown throws ArgumentOutOfRangeException for a value outside its
             // Minimum..Maximum, which is 1..65535 for the port.
             nPort.Value = configurationObject.ConnectionInfo.Port;
-            textInstrumentType.Text = configurationObject.DeviceType;
+            textInstrumentType.Text = configurationObject.DeviceFullType;
             textDeviceName.Text = configurationObject.DeviceName;
             // The same range rule applies here: the count must lie within the current bounds of
             // numericNbCells, which are 1 to 4 by default and may be lowered by an earlier
@@ -507,7 +506,7 @@ namespace Welravex.RCNet.DecadeElite
             // Dirty unchanged.
             return radioUseUsb.Checked != UseUsb
                 || comboBoxCOMPort.Text != configurationObject.ConnectionInfo.COMPort
-                || textInstrumentType.Text != configurationObject.DeviceName
+                || textDeviceName.Text != configurationObject.DeviceName
                 || textIpAddress.Text.Replace(" ", "") != configurationObject.ConnectionInfo.Address
                 || nPort.Value != configurationObject.ConnectionInfo.Port
                 || numericNbCells.Value != configurationObject.NumberOfCells;
@@ -1493,6 +1492,7 @@ namespace Welravex.RCNet.DecadeElite
             this.textDeviceName.Name = "textDeviceName";
             this.textDeviceName.Size = new System.Drawing.Size(294, 20);
             this.textDeviceName.TabIndex = 12;
+            this.textDeviceName.TextChanged += new System.EventHandler(this.TxtSerNrTextChanged);
             // 
             // ckbCRC
             // 

@@ -35,7 +35,7 @@ namespace Welravex.RCNet.DecadeElite
             // The accepted oven range is one degree above the device minimum up to the maximum.
             // For a limit of 20 to 60, the values 21 to 60 pass, and the message shows that same
             // shifted range.
-            if (MethodDataObject.GetLimit<int>("ovenTemperature", ref min, ref max))
+            if (MethodDataObject.GetLimit<int>("OvenTemperature", ref min, ref max))
             {
                 if (temperatureNumericUpDown.Value > max || temperatureNumericUpDown.Value < min + 1)
                 {
@@ -122,9 +122,9 @@ namespace Welravex.RCNet.DecadeElite
                             }
                         }
                     }
-                    if (MethodDataObject.GetPossibleValues<string>("DataRates", ref possibleValues) && !IsInInArray((string)dcRateComboBox.SelectedItem, possibleValues))
+                    if (!IsInInArray((string)dcRateComboBox.SelectedItem, MethodDataObject.CellDataObject.DataRates))
                     {
-                        MessageBox.Show(this, string.Format("The DC rate of cell {0} is out of range. Valid values are {1} (Hz)", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", possibleValues)));
+                        MessageBox.Show(this, string.Format("The DC rate of cell {0} is out of range. Valid values are {1} (Hz)", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", MethodDataObject.CellDataObject.DataRates)));
                         return false;
                     }
                     if (!timeTableEditorDC.IsValid())
@@ -258,9 +258,9 @@ namespace Welravex.RCNet.DecadeElite
                             return false;
                         }
                     }
-                    // The pulse filter is validated against "PulseFilter" rather than "Filter",
-                    // using the same separator normalisation as in DC mode.
-                    if (MethodDataObject.GetPossibleValues<string>("PulseFilter", ref possibleValues) && !possibleValues.ToList().Contains(((string)filterComboBox.SelectedItem).Replace(",", ".")))
+                    // The pulse filter is validated like the DC filter, with the same separator
+                    // normalisation.
+                    if (MethodDataObject.GetPossibleValues<string>("Filter", ref possibleValues) && !possibleValues.ToList().Contains(((string)filterComboBox.SelectedItem).Replace(",", ".")))
                     {
                         MessageBox.Show(this, string.Format("The filter of cell {0} is out of range. Valid values are {1} (Hz)", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", possibleValues)));
                         return false;
@@ -627,7 +627,7 @@ namespace Welravex.RCNet.DecadeElite
                         timeTableEditorDC.IsDirty ||
                         timeTableEditorDC.GetTimeTable().Length != methodDataObject.CellObjects[cellIndex].TimeTable.Length ||
                         (filterCheckBox.Checked && filterComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].FilterIndex) ||
-                        rangeComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].RangeIndex ||
+                        (string)rangeComboBox.SelectedItem != methodDataObject.CellObjects[cellIndex].Range ||
                         offsetComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].OffsetIndex)
                     {
                         DecadeLogger.Info(string.Format("CheckCellDirtyState({0})=True. DC settings", cellIndex));
@@ -648,7 +648,7 @@ namespace Welravex.RCNet.DecadeElite
                         timeTableEditorPulse.IsDirty ||
                         timeTableEditorPulse.GetTimeTable().Length != methodDataObject.CellObjects[cellIndex].TimeTable.Length ||
                         (filterCheckBox.Checked && filterComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].FilterPulseIndex) ||
-                        rangeComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].RangePulseIndex ||
+                        (string)rangeComboBox.SelectedItem != methodDataObject.CellObjects[cellIndex].Range ||
                         offsetComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].OffsetPulseIndex)
                     {
                         DecadeLogger.Info(string.Format("CheckCellDirtyState({0})=True. Pulse settings", cellIndex));

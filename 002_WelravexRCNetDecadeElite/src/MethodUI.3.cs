@@ -41,7 +41,7 @@ namespace Welravex.RCNet.DecadeElite {
 					|| (temperatureDifferenceNumericUpDown.Value != System.Convert.ToDecimal(methodDataObject.TemperatureDifference)) // t/d
 					|| (posttimeNumericUpDown.Value != System.Convert.ToDecimal(methodDataObject.PostTime / 60.0)) // post time  
                     || (temperatureActive && temperatureNumericUpDown.Value != (decimal)methodDataObject.OvenTemperature) // temperature 
-					|| (!temperatureActive && System.Convert.ToDecimal(methodDataObject.TemperatureDifference) != 14m) // temperature 
+					|| (!temperatureActive && System.Convert.ToDecimal(methodDataObject.OvenTemperature) != 14m) // temperature 
 					|| (valveLoadRadioButton.Checked != (methodDataObject.ValvePosition == "Load")) // valve position
 					|| (methodDataObject.Relays[0] != ckblRelays.GetItemChecked(0)) // relay 0
 					|| (methodDataObject.Relays[1] != ckblRelays.GetItemChecked(1)) // relay 1

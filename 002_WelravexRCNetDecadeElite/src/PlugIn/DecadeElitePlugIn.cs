@@ -340,7 +340,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 // Both checks read the newly parsed status, so they must come after SetXml.
                 runtimeHelper.IsControlAllowed = IsControlAllowedWhenIdle();
                 runtimeHelper.IsAutozeroAllowed = IsAutoZeroAllowed(StatusData.connectionState, StatusData.deviceRunState);
-                runtimeHelper.ErrorMessage = statusData.errorMessage;
+                runtimeHelper.ErrorMessage = statusData.errorInfo;
                 runtimeHelper.WarningMessage = statusData.warningMessages;
                 runtimeHelper.HasOverload = statusData.hasOverload;
                 runtimeHelper.IsPulseType2 = statusData.isPulseType2;
