@@ -109,6 +109,8 @@ namespace Welravex.Tests
 
       driver.DoDirectControl(CommandSerializer<int>.Serialize(ControlIF.DirectControlCellOnOff, -1));
       Assert.Equal("+0", device.Get(1, "15"));
+      driver.DoDirectControl(CommandSerializer<int>.Serialize(ControlIF.DirectControlValve, 1));
+      Assert.Contains("ECD - " + string.Format(Resources.Info_ValveSent, "Inject"), logs);
 
       driver.TerminateDevice();
       Assert.False(device.Remote);

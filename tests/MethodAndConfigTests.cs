@@ -1,11 +1,13 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.Types;
 using Welravex.DeviceSimulator;
 using Welravex.RCNet.DecadeElite;
 using Welravex.RCNet.DecadeElite.Helper;
+using Welravex.RCNet.DecadeElite.Timetable;
 using Welravex.RCNet.Helper;
 using Xunit;
 
@@ -46,6 +48,27 @@ namespace Welravex.Tests
       Assert.Contains(XDocument.Parse(audit).Descendants("AuditTrailText"), t => t.Value.Contains("Oven temperature") && t.Value.Contains("35") && t.Value.Contains("40"));
 
       Assert.Throws<RCFatalException>(() => methods.SetMethodSettings("<not a method/>"));
+    }
+
+    [Fact]
+    public void TimeTableEditor_EditsTheECellAsTextAndAChoiceAsACombo()
+    {
+      // DecadeActions is internal; MethodUI hands its DC actions to the editor.
+      var actions = (ActionProperties[])typeof(ControlIF).Assembly.GetType("Welravex.RCNet.DecadeElite.Timetable.DecadeActions")
+        .GetMethod("GetDecadeDCActions").Invoke(null, new object[] { true, true, false });
+      string eCell = actions.Single(a => a.DisplayName == "Sensor E Cell").ActionID;
+      string range = actions.Single(a => a.DisplayName == "Sensor range").ActionID;
+      using (var form = new Form())
+      {
+        var editor = new TimeTableEditor { Dock = DockStyle.Fill };
+        form.Controls.Add(editor);
+        form.Show();
+        editor.SetTimeTable(actions, new[] { new TimeTableEntry(60, eCell, "0.5"), new TimeTableEntry(120, range, "100 nA") });
+        var grid = (DataGridView)editor.Controls.Find("gridTimeTable", true)[0];
+        int value = 2; // time, action, value
+        Assert.Equal(typeof(DataGridViewTextBoxEditingControl), grid.Rows[0].Cells[value].EditType);
+        Assert.Equal(typeof(DataGridViewComboBoxEditingControl), grid.Rows[1].Cells[value].EditType);
+      }
     }
 
     [Fact]

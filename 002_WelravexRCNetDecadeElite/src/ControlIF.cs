@@ -2316,7 +2316,7 @@ namespace Welravex.RCNet.DecadeElite
                         {
                             dElite.DoValve(num);
                             string position =  (num == 0) ? "Load" : "Inject";
-                            logMessage = string.Format(Resources.Info_ValveSent, num);
+                            logMessage = string.Format(Resources.Info_ValveSent, position);
                             driMessage = string.Format(CultureInfo.InvariantCulture, "Electric valve has been set to " + position);
                         }
                         break;

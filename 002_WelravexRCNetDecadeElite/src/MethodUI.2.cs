@@ -696,7 +696,7 @@ namespace Welravex.RCNet.DecadeElite
                         {
                             // Both columns are compared as doubles, so differently formatted forms
                             // of the same number are not treated as changes.
-                            if (Convert.ToDouble(pulseType2DataGrid[0, i].Value) != Convert.ToDouble(methodDataObject.CellObjects[cellIndex].PulseTimes[i]) ||
+                            if (Convert.ToDouble(pulseType2DataGrid[0, i].Value) != Convert.ToDouble(methodDataObject.CellObjects[cellIndex].PulseTimes2[i]) ||
                                 Convert.ToDouble(pulseType2DataGrid[1, i].Value) != Convert.ToDouble(methodDataObject.CellObjects[cellIndex].PulsePotentials2[i]))
                             {
                                 DecadeLogger.Info(string.Format("CheckCellDirtyState({0})=True. Pulse 2 Time Table", cellIndex));

@@ -413,7 +413,7 @@ namespace Welravex.RCNet.DecadeElite.Timetable
 					cell.ReadOnly = true;
 					cellValue.CellType = FlexibleControlCell.ECellType.Other;
 					break;
-				case ActionProperties.EValueType.FloatValue:
+				case ActionProperties.EValueType.ChoiceValue:
 				case ActionProperties.EValueType.IntChoiceValue:
 					cell.ReadOnly = false;
 					cellValue.CellType = FlexibleControlCell.ECellType.Combo;															
