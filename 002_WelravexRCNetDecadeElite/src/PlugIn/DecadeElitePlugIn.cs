@@ -397,8 +397,8 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 runtimeHelper.CellCurrent = cellCurrent;
                 ICsUnit = iCsUnit_tmp;
                 // Oven icon: a programmed temperature of 14 gives PRG. Otherwise a warning
-                // mentioning "oven" or "temperature" gives Warning, and anything else gives Off.
-                IconsObjects = new DecadeIconsObjectMinimal(iCsOn, (runtimeHelper.ProgrammedTemperature == 14) ? DecadeIconsObjectMinimal.EOven.PRG : ((warning.ToLower().Contains("oven") || warning.ToLower().Contains("temperature")) ? DecadeIconsObjectMinimal.EOven.Warning : DecadeIconsObjectMinimal.EOven.Off));
+                // mentioning "oven" or "temperature" gives Warning, and anything else gives On.
+                IconsObjects = new DecadeIconsObjectMinimal(iCsOn, (runtimeHelper.ProgrammedTemperature == 14) ? DecadeIconsObjectMinimal.EOven.PRG : ((warning.ToLower().Contains("oven") || warning.ToLower().Contains("temperature")) ? DecadeIconsObjectMinimal.EOven.Warning : DecadeIconsObjectMinimal.EOven.On));
             }
 
             #region RuntimeState

@@ -77,12 +77,12 @@ namespace Welravex.RCNet.DecadeElite.PlugInProvider
           throw new RCFatalException(new InvalidOperationException(string.Format("2nd call with exisiting plugin is not allowed. To update an existing configuration call UpdateConfigSettings")));
         }
 
-        var oneStepPerSubScanSupported = true;
         // Asked once at creation; if no DriverRequest handler answers with exactly one boolean,
         // the value is false.
+        var directControlAllowedOutsideRun = this.RequestDriver(DriverRequestIdentifier.DirectControlAllowedOutsideRun);
         var directControlAllowedAnyTime = this.RequestDriver(DriverRequestIdentifier.DirectControlAllowedAnyTime);
 
-        this.plugin = new DecadeElitePlugIn(deviceId, xmlConfigSettings, this, oneStepPerSubScanSupported, directControlAllowedAnyTime);
+        this.plugin = new DecadeElitePlugIn(deviceId, xmlConfigSettings, this, directControlAllowedOutsideRun, directControlAllowedAnyTime);
         ((DecadeElitePlugIn)this.plugin).RuntimeChangedEvent += this.DecadeElitePlugInRuntimeChangedEvent;
         this.plugin.StatusBarInformationChangedEvent += this.DecadeElitePlugInStatusChangedEvent;
       }
