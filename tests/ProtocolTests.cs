@@ -93,4 +93,49 @@ namespace Welravex.Tests
       }
     }
   }
+
+  public class LinkTests : IDisposable
+  {
+    // Answers like the stand-in, but sends 1173 a stale checksummed frame followed by an ACK, and drops the link on 1198.
+    class OddDevice : SimulatedDevice
+    {
+      public override string Answer(string request)
+      {
+        if (request == "1198") throw new System.IO.IOException("link dropped");
+        if (!request.StartsWith("1173")) return base.Answer(request);
+        // A stale frame whose checksum holds an ACK byte.
+        for (int i = 0; ; i++)
+        {
+          string frame = "\u00021173" + i.ToString().PadLeft(10) + "\u0003";
+          if (Crc(frame).Contains("\u0006")) return frame + Crc(frame) + "\u0006";
+        }
+      }
+    }
+
+    readonly OddDevice device = new OddDevice();
+    readonly DEliteDevice dev = new DEliteDevice();
+
+    public LinkTests()
+    {
+      device.Start(0);
+      dev.DoConnect("127.0.0.1", device.Port);
+      dev.InitDevice(4);
+    }
+
+    public void Dispose() { dev.DoClose(); device.Stop(); }
+
+    [Fact]
+    public void TrailingAckAfterAChecksummedFrame_IsTheAnswer()
+    {
+      Assert.Equal(new[] { "" }, dev.DoQuery("1173", timeout: 2000));
+    }
+
+    [Fact]
+    public void LinkDroppedByTheDevice_FailsTheWaitingQuery()
+    {
+      // The closure reaches the waiting query at once, and the link is down.
+      Assert.Throws<ArgumentNullException>(() => dev.DoQuery("1198", timeout: 2000));
+      Assert.False(dev.IsConnected);
+    }
+  }
 }

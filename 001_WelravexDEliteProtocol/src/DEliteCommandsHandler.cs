@@ -72,12 +72,13 @@ namespace Welravex.DEliteProtocol
 
     internal static bool IsXACK(string data, bool fromBegining = true)
     {
-      // With fromBegining false, the last character is checked. IndexOf finds the first
-      // occurrence, so an earlier ACK in the data makes the end check fail.
+      // With fromBegining false, the last character is checked, through the last occurrence,
+      // so an earlier ACK in the data (a checksum byte) does not hide it.
       int idx = fromBegining ? 0 : data.Length - 1;
-      return data.IndexOf(UnicodeCtrls.ACK) == idx ||
-             data.IndexOf(UnicodeCtrls.NACK) == idx ||
-             data.IndexOf(UnicodeCtrls.NACK0) == idx;
+      Func<char, int> indexOf = fromBegining ? (Func<char, int>)data.IndexOf : data.LastIndexOf;
+      return indexOf(UnicodeCtrls.ACK) == idx ||
+             indexOf(UnicodeCtrls.NACK) == idx ||
+             indexOf(UnicodeCtrls.NACK0) == idx;
     }
 
     internal static bool IsEOL(string data, string cmd, bool withCksum)
@@ -418,6 +419,10 @@ namespace Welravex.DEliteProtocol
       catch (Exception e)
       {
         throw new DEliteException("Failed to discover XPorts: " + e.Message, e);
+      }
+      finally
+      {
+        client.Close();
       }
 
       return lstXPorts.ToArray();

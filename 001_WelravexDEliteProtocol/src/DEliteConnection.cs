@@ -437,6 +437,14 @@ namespace Welravex.DEliteProtocol
                 //If exception thrown, port closed by removed point
                 bool expThrowByUs = false;
 
+                // Always cleared and pulsed first, so that a Close waiting on stateObject can return
+                // and the Dispose below does not wait for this callback itself.
+                lock (_lockComm)
+                {
+                    stateObject = null;
+                    Monitor.PulseAll(_lockComm);
+                }
+
                 // If IsClosing is false, the port failed without Close being called. The
                 // connection is disposed here and the failure counts as unexpected.
                 if (!IsClosing)
@@ -445,13 +453,6 @@ namespace Welravex.DEliteProtocol
                     expThrowByUs = true;
                     // Closing down the connection
                     Dispose();
-                }
-
-                // Always cleared and pulsed so that a Close waiting on stateObject can return.
-                lock (_lockComm)
-                {
-                    stateObject = null;
-                    Monitor.PulseAll(_lockComm);
                 }
 
                 // Channel closed, no data anymore
@@ -464,9 +465,10 @@ namespace Welravex.DEliteProtocol
                 // The connection is closing, errors of the upper level are ignored
                 catch(Exception)  { }
 
-                // Only unexpected closures are rethrown. A closure started by Close ends quietly.
+                // Only unexpected closures are logged. Nothing can catch a throw from this callback,
+                // so the upper level learns of the closure through OnDataRead(null) alone.
                 if (expThrowByUs)
-                    throw e;
+                    DecadeLogger.Error("[ReceiveCallback] Communication closed: " + e.Message);
             }
         }
         #endregion

@@ -395,7 +395,7 @@ namespace Welravex.DEliteProtocol
                     if (this.QueryId == long.MaxValue) this.QueryId = 0;
                     id_query = ++this.QueryId;
                     /// <NOTE Patch for v2.1.20>
-                    QueriesBuffer.Enqueue(new DEliteQuery(id_query, command)); // Enqueue the query
+                    lock (_syncData) QueriesBuffer.Enqueue(new DEliteQuery(id_query, command)); // Enqueue the query
                     DecadeLogger.Trace(string.Format("DELITE TRACE: [DoQuery][SEND][id={0}] Query Enqueued (buffer size = {1})", id_query, QueriesBuffer.Count));
                     /// </NOTE> Patch for v2.1.20
                     DecadeLogger.Debug(string.Format("DELITE TRACE: [DoQuery][SEND][id={0}] Trying to send command {1}...", id_query, logCmd));
@@ -497,6 +497,7 @@ namespace Welravex.DEliteProtocol
             {
                 // Removes this query only if it is still at the head. Otherwise the queue would
                 // block every later caller.
+                lock (_syncData)
                 if (QueriesBuffer.Count > 0 && id_query == QueriesBuffer.Peek().QueryId)
                 {
                     QueriesBuffer.Dequeue();
@@ -600,7 +601,7 @@ namespace Welravex.DEliteProtocol
                             // query keeps waiting for its next line or times out.
                             case UnicodeCtrls.NACK:
                                 /// <NOTE Patch for v2.1.20>
-                                if (QueriesBuffer.Peek().SentCommand.cmdId == "7C" || QueriesBuffer.Peek().SentCommand.cmdId == "73") // 7C: gradient data | 73: Log Loose detail file
+                                if (QueriesBuffer.Count > 0 && (QueriesBuffer.Peek().SentCommand.cmdId == "7C" || QueriesBuffer.Peek().SentCommand.cmdId == "73")) // 7C: gradient data | 73: Log Loose detail file
                                 {
                                     DecadeLogger.Debug("DELITE TRACE: [GetResponse] NACK ignored");
                                     return;

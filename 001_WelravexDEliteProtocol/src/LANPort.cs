@@ -93,8 +93,9 @@ namespace Welravex.DEliteProtocol
             {
                 lock (_lockComm)
                 {
-                    // A socket already connected is disconnected first, with reuse allowed, before
-                    // connecting again.
+                    // A client disposed by Close is replaced. A socket already connected is
+                    // disconnected first, with reuse allowed, before connecting again.
+                    if (this.Client.Client == null) { this.Client = new TcpClient(); IsClosing = false; }
                     if (this.Client.Client.Connected)
                         this.Client.Client.Disconnect(true);
                     this.Listener.Start(); //needed to start accepting incoming request
