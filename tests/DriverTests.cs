@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.GenericInterfaces;
 using Agilent.RapidControl.KeyValueInterfaces;
@@ -173,6 +174,18 @@ namespace Welravex.Tests
     }
 
     [Fact]
+    public void MonitorTrace_BeforeTheDeviceConnects_IsEmpty()
+    {
+      device = new SimulatedDevice();
+      device.Start(0);
+      driver = new ControlIF();
+      driver.SetConfigSettings(Config());
+      driver.GetMonitorTraceData(1, out IRCMonitorTraceDataInfo info, out double[] time, out double[] data);
+      Assert.Empty(data);
+      Assert.Empty(time);
+    }
+
+    [Fact]
     public void Download_ReachesTheDevice_AndUploadReadsItBack()
     {
       Connect();
@@ -203,6 +216,15 @@ namespace Welravex.Tests
       Connect();
       driver.DoRequestResponse(CommandBase.Serialize(ControlIF.RequestRuntime), out string runtime);
       Assert.Contains("<Parameter>60</Parameter>", runtime);
+
+      // A method holding three cells is downloaded and comes back whole.
+      driver.DownloadSettings(MethodXml(m =>
+      {
+        m.NumberOfAvailableCells = 3;
+        m.CellObjects = new[] { new MethodDataObject.CellDataObject(), new MethodDataObject.CellDataObject(), new MethodDataObject.CellDataObject() };
+      }), null);
+      driver.DoRequestResponse(CommandBase.Serialize(ControlIF.RequestMethod), out string methodXml);
+      Assert.Equal(3, XDocument.Parse(methodXml).Descendants("cellObjects").Count());
 
       driver.GetResourceInterface("config", out IRCResources config);
       config.GetResourceProperty("DetectorSerialNumber", out IRCKeyValue serial);

@@ -112,9 +112,8 @@ namespace Welravex.RCNet.DecadeElite
             //CR 4078 remark : address is deleted from Raw View
             this.Address = string.Empty;
 
-            // The NumberOfCells setter above has already allocated an array of this size. This
-            // line replaces it with a new one of the same length so the loop below can fill every
-            // cell with the nA default.
+            // The NumberOfCells setter above has cleared the array. This line allocates it for the
+            // count so the loop below can fill every cell with the nA default.
             _uncompICUnits = new string[NumberOfCells];
             this.CRCCheck = false;
 
@@ -429,12 +428,11 @@ namespace Welravex.RCNet.DecadeElite
             set
             {
                 if( value != _numberOfCells ) {
-                    // A change of cell count throws away every stored uncompensated unit and
-                    // leaves a fresh array of nulls. The getter's default filling only runs when
-                    // the field is null, so these null entries stay null until someone assigns
-                    // them. An equal value keeps the array. A negative value makes the array
-                    // allocation throw OverflowException.
-                    _uncompICUnits = new string[value];
+                    // A change of cell count throws away every stored unit, so the getters fill
+                    // both arrays again with the default unit, one entry per cell. An equal value
+                    // keeps the arrays.
+                    _uncompICUnits = null;
+                    _iCUnits = null;
                     _numberOfCells = value;
                 }
             }
@@ -452,9 +450,8 @@ namespace Welravex.RCNet.DecadeElite
             {
                 if( _uncompICUnits == null )
                 {
-                    // This lazy fill only covers the null case, for example after deserialization
-                    // leaves the field unset. An array of nulls created by the NumberOfCells
-                    // setter is returned unchanged.
+                    // This lazy fill covers the null case, for example after deserialization
+                    // leaves the field unset or the NumberOfCells setter has cleared it.
                     _uncompICUnits = new string[this.NumberOfCells];
                     for( int i = 0; i < this.UncompICUnits.Length; i++ ) {
                         UncompICUnits[i] = UncompensatedCurrentUnit;
@@ -483,10 +480,9 @@ namespace Welravex.RCNet.DecadeElite
             {
                 if( _iCUnits == null )
                 {
-                    // The ICUnits array is sized from NumberOfCells when it is first read, and
-                    // then never again. Later changes to NumberOfCells leave it at the old length,
-                    // so GetChromatogramYAxisTitle can index past its end. Its default entries are
-                    // also nA, the uncompensated unit.
+                    // The ICUnits array is sized from NumberOfCells when it is first read after
+                    // a change of the count. Its default entries are also nA, the uncompensated
+                    // unit.
                     _iCUnits = new string[this.NumberOfCells];
                     for( int i = 0; i < this.ICUnits.Length; i++ ) {
                         ICUnits[i] = UncompensatedCurrentUnit;
@@ -1061,8 +1057,7 @@ namespace Welravex.RCNet.DecadeElite
             this.ResourceId = configurationObject.ResourceId;
             this.ElValcoValve = configurationObject.ElValcoValve;
             // Setting NumberOfCells before the unit arrays are copied matters: a changed count
-            // reallocates the uncompensated-units array as all nulls, so it must happen before
-            // CopyTo fills it. The ICUnits array is not resized by this setter.
+            // resizes both unit arrays, so it must happen before CopyTo fills them.
             this.NumberOfCells = configurationObject.NumberOfCells;
             this.NumberOfBoards = configurationObject.NumberOfBoards;
             this.CRCCheck = configurationObject.CRCCheck;

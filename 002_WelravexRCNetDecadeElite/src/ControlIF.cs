@@ -776,7 +776,9 @@ namespace Welravex.RCNet.DecadeElite
                 }
 
                 // Polls every processor every 100 ms from the thread pool. Actions therefore fire
-                // up to about 100 ms after their scheduled time.
+                // up to about 100 ms after their scheduled time. The previous run's timer is
+                // stopped first, so no two timers process the same timetable.
+                this.timeTableProcessorTimer?.Dispose();
                 this.timeTableProcessorTimer = new System.Threading.Timer(this.ProcessTimeTable, autoEvent, 0, 100);
             }
 
@@ -2178,8 +2180,8 @@ namespace Welravex.RCNet.DecadeElite
             }
             catch (Exception)
             {
-                data = null;
-                time = null;
+                data = EmptyDoubleArray;
+                time = EmptyDoubleArray;
             }
             finally
             {

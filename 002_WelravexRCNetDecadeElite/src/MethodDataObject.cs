@@ -471,16 +471,16 @@ namespace Welravex.RCNet.DecadeElite
             this.ControlDuration = methodDataObject.ControlDuration;
 
             // Cell Properties
-            this.CellObjects = new CellDataObject[2];
-            for (int cellNumber = 0; cellNumber < NumberOfAvailableCells; cellNumber++)
+            this.CellObjects = new CellDataObject[methodDataObject.CellObjects.Length];
+            for (int cellNumber = 0; cellNumber < CellObjects.Length; cellNumber++)
             {
 
                 CellObjects[cellNumber] = new CellDataObject(methodDataObject.CellObjects[cellNumber]);
             }
 
             //valve, relays and aux
-            this.Relays = methodDataObject.Relays;
-            this.Aux = methodDataObject.Aux;
+            this.Relays = (bool[])methodDataObject.Relays.Clone();
+            this.Aux = (bool[])methodDataObject.Aux.Clone();
             this.ValvePosition = methodDataObject.ValvePosition;
         }
 
@@ -1184,13 +1184,12 @@ namespace Welravex.RCNet.DecadeElite
                 #region copy
                 this.CellOn = cellDataObject.CellOn;
                 this.DataRateIndex = cellDataObject.DataRateIndex;
-                // Mode is copied before Compensation on purpose. The Compensation setter stores
-                // into the DC or the pulse flag depending on the current Mode, so the copied value
-                // lands in the flag that matches the source's mode. Only the source's active-mode
-                // flag is copied; the other flag keeps whatever this object had.
+                // Both compensation flags are copied, the DC one and the pulse one, whatever the
+                // Mode.
                 this.Mode = cellDataObject.Mode;
                 this.AutozeroAtStart = cellDataObject.AutozeroAtStart;
-                this.Compensation = cellDataObject.Compensation;
+                this.compensation = cellDataObject.compensation;
+                this.pulseCompensation = cellDataObject.pulseCompensation;
                 this.Polarity = cellDataObject.Polarity;
                 this.PulsePolarity = cellDataObject.PulsePolarity;
                 this.OffsetIndex = cellDataObject.OffsetIndex;
@@ -1371,14 +1370,15 @@ namespace Welravex.RCNet.DecadeElite
                     // property would.
                     hashCode = hashCode * -1521134295 + DataRate.GetHashCode();
                     hashCode = hashCode * -1521134295 + CellPotential.GetHashCode();
-                    hashCode = hashCode * -1521134295 + EqualityComparer<double[]>.Default.GetHashCode(this.pulsePotentials);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<double[]>.Default.GetHashCode(PulsePotentials);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<double[]>.Default.GetHashCode(this.pulseTimes);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<double[]>.Default.GetHashCode(PulseTimes);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<int[]>.Default.GetHashCode(this.pulsePotentials2);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<int[]>.Default.GetHashCode(PulsePotentials2);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<int[]>.Default.GetHashCode(this.pulseTimes2);
-                    hashCode = hashCode * -1521134295 + EqualityComparer<int[]>.Default.GetHashCode(PulseTimes2);
+                    // Arrays are hashed by their contents, as Equals compares them.
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.pulsePotentials);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(PulsePotentials);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.pulseTimes);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(PulseTimes);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.pulsePotentials2);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(PulsePotentials2);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(this.pulseTimes2);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(PulseTimes2);
                     hashCode = hashCode * -1521134295 + SampleTimeBegin.GetHashCode();
                     hashCode = hashCode * -1521134295 + SampleTimeEnd.GetHashCode();
                     hashCode = hashCode * -1521134295 + SampleTime.GetHashCode();
@@ -1390,7 +1390,7 @@ namespace Welravex.RCNet.DecadeElite
                     hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Offset);
                     hashCode = hashCode * -1521134295 + Polarity.GetHashCode();
                     hashCode = hashCode * -1521134295 + PulsePolarity.GetHashCode();
-                    hashCode = hashCode * -1521134295 + EqualityComparer<TimeTableEntry[]>.Default.GetHashCode(TimeTable);
+                    hashCode = hashCode * -1521134295 + System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(TimeTable);
                     return hashCode;
                 }
             }

@@ -645,6 +645,7 @@ namespace Welravex.RCNet.DecadeElite
 
                 case "Pulse":
                     if (pulse2CheckBox.Checked != methodDataObject.CellObjects[cellIndex].IsPulseType2 ||
+                        polarity != methodDataObject.CellObjects[cellIndex].PulsePolarity ||
                         timeTableEditorPulse.IsDirty ||
                         timeTableEditorPulse.GetTimeTable().Length != methodDataObject.CellObjects[cellIndex].TimeTable.Length ||
                         (filterCheckBox.Checked && filterComboBox.SelectedIndex != methodDataObject.CellObjects[cellIndex].FilterPulseIndex) ||

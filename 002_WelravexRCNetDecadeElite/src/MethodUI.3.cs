@@ -666,6 +666,9 @@ namespace Welravex.RCNet.DecadeElite {
 			// The arrays are sized to the data rows only. The new-entry row is excluded.
 			methodDataObject.CellObjects[cellIndex].PulsePotentials2 = new Int32[pulseType2DataGrid.RowCount - 1];
 			methodDataObject.CellObjects[cellIndex].PulseTimes2 = new Int32[pulseType2DataGrid.RowCount - 1];
+			// A marker whose row was deleted is cleared (-1, as in the grid).
+			methodDataObject.CellObjects[cellIndex].SampleTimeBegin = -1;
+			methodDataObject.CellObjects[cellIndex].SampleTimeEnd = -1;
 
 			for(int i = 0; i < pulseType2DataGrid.RowCount - 1; i++) {
 				methodDataObject.CellObjects[cellIndex].PulseTimes2[i] = Convert.ToInt32(pulseType2DataGrid[0, i].Value);
@@ -747,8 +750,8 @@ namespace Welravex.RCNet.DecadeElite {
 			t3NumericUpDown.Value = (decimal)methodDataObject.CellObjects[cellIndex].PulseTimes[2];
 			t4NumericUpDown.Value = (decimal)methodDataObject.CellObjects[cellIndex].PulseTimes[3];
 			t5NumericUpDown.Value = (decimal)methodDataObject.CellObjects[cellIndex].PulseTimes[4];
-			// The rate is taken from the stored times and not from the controls.
-			pulseRateValueLabel.Text = string.Format("{0:0.00}", 1 / (double)methodDataObject.CellObjects[cellIndex].PulseTimes.Sum());
+			// The rate is taken from the stored times and not from the controls. A zero total shows "-".
+			pulseRateValueLabel.Text = methodDataObject.CellObjects[cellIndex].PulseTimes.Sum() == 0 ? "-" : string.Format("{0:0.00}", 1 / (double)methodDataObject.CellObjects[cellIndex].PulseTimes.Sum());
 			
 			// The sample time list is rebuilt first, and the cell's value is then selected by its
 			// exact text.

@@ -52,7 +52,9 @@ namespace Welravex.RCNet.DecadeElite
 							.ToArray(); // list to array
 
 						double firstValue;
-						if (string.IsNullOrEmpty(string.Join("", cols).Trim()) || !double.TryParse(cols[0], out firstValue))
+						// Four columns start with the grid's header column, so the first value is
+						// the second one.
+						if (string.IsNullOrEmpty(string.Join("", cols).Trim()) || !double.TryParse(cols[cols.Length == 4 ? 1 : 0], out firstValue))
 						{
 							// skip leading rows that are empty or not numeric
 							if (skipped == rowIndex)

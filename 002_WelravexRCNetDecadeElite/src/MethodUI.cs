@@ -661,10 +661,9 @@ namespace Welravex.RCNet.DecadeElite
         // Each pass ORs in the previous flag, so once any cell differs the flag stays true for the
         // rest of the loop. initCellSettings is the array held before the XML was read, so this
         // compares the old cell values with the newly loaded ones.
-        for (int i = 0; i < this.configDataObject.NumberOfCells; i++)
+        for (int i = 0; i < this.configDataObject.NumberOfCells && i < initCellSettings.Length && i < initialMethodCellsSetting.Length; i++)
         {
-          // This indexes both arrays up to configDataObject.NumberOfCells, so each must hold at
-          // least that many entries or an index exception is thrown.
+          // A method with fewer cells than the instrument is compared up to its own cell count.
           this.SetCellsDirtyFlag(this.areCellsDirty || !initCellSettings[i].Equals(initialMethodCellsSetting[i]), "SetMethodSettings");
         }
       }

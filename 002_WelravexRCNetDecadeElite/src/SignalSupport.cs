@@ -215,9 +215,9 @@ namespace Welravex.RCNet.DecadeElite
             else if (monitorTraceNumber <= numberOfCells + 1 + numberOfCells)
             {
                 dataType = TraceDataType.AuxTrace;
-                // The shift is a fixed 1, not numberOfCells. With 2 cells, monitor 3 gives aux
-                // trace 2 and monitor 5 gives aux trace 4.
-                signalTraceNumber = monitorTraceNumber - 1;
+                // Aux traces follow the numberOfCells chrom traces. With 2 cells, monitor 3 gives
+                // aux trace 1 and monitor 5 gives aux trace 3.
+                signalTraceNumber = monitorTraceNumber - numberOfCells;
             }
             else
             {
@@ -232,21 +232,22 @@ namespace Welravex.RCNet.DecadeElite
         /// </summary>
         /// <param name="signalTraceNumber">Local (for the type) signal trace number.</param>
         /// <param name="dataType">Type of the trace data specified for the signal trace number.</param>
+        /// <param name="numberOfCells">The number of connected cells.</param>
         /// <returns>
         /// Unique monitor trace number corresponding to the signal trace number and
         /// given trace data type.
         /// </returns>
-        public static int MapSignalTraceNumber2MonitorTraceNumber(int signalTraceNumber, TraceDataType dataType)
+        public static int MapSignalTraceNumber2MonitorTraceNumber(int signalTraceNumber, TraceDataType dataType, int numberOfCells)
         {
             switch (dataType)
             {
                 case TraceDataType.ChromTrace:
                     return signalTraceNumber;
                 case TraceDataType.AuxTrace:
-                    // The aux shift is a fixed 1 whatever the cell count, the inverse of the aux
-                    // branch in MapMonitorTraceNumber2SignalTraceNumber. For example, aux 2 gives
-                    // monitor 3.
-                    return signalTraceNumber + 1;
+                    // The aux shift is the cell count, the inverse of the aux branch in
+                    // MapMonitorTraceNumber2SignalTraceNumber. For example, with 2 cells aux 1
+                    // gives monitor 3.
+                    return signalTraceNumber + numberOfCells;
                 default:
                     throw new RCFatalException(
                         new ArgumentOutOfRangeException("dataType"));

@@ -38,7 +38,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
             AllActionProperties = DecadeActions.GetDecadeAllActions();
             ArrayOfAuditTrailEntryType auditTrailEntryTypes = new ArrayOfAuditTrailEntryType();
             // Recursive starts with obj1.GetType() and reads the same properties from obj2, so
-            // both objects must be non-null here.
+            // at least obj1 must be non-null here.
             auditTrailEntryTypes.AuditTrailEntryType = Recursive<T, T>(obj1, obj2);
             string str = string.Empty;
             SerializableHelper.GetXml<ArrayOfAuditTrailEntryType>(auditTrailEntryTypes, out str);
@@ -54,7 +54,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
         {
             object[] unitAttr = propertyInfo.GetCustomAttributes(typeof(Attributes.UnitAttribute), true);
             IComparable value = subObject == null ? null : propertyInfo.GetValue(subObject, null) as IComparable;
-            string[] values = Convert.ToString(propertyInfo.GetValue(subObject, null), CultureInfo.InvariantCulture)?.Split(' ');
+            string[] values = subObject == null ? null : Convert.ToString(propertyInfo.GetValue(subObject, null), CultureInfo.InvariantCulture)?.Split(' ');
             bool multiParameters = values != null && values.Length > 1;
             string unit = unitAttr.Length > 0 ? ((Attributes.UnitAttribute)unitAttr[0]).Unit : (multiParameters ? values[1] : string.Empty);
             string text = value as string;
@@ -83,7 +83,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
         private static string FormatAndAddUnit<TSubT>(PropertyInfo propertyInfo, TSubT subObject, int index)
         {
             object[] unitAttr = propertyInfo.GetCustomAttributes(typeof(Attributes.UnitAttribute), true);
-            Array values = (Array)propertyInfo.GetValue(subObject, null);
+            Array values = subObject == null ? null : (Array)propertyInfo.GetValue(subObject, null);
             IComparable value = subObject == null ? null : values.GetValue(index) as IComparable;
             string unit = unitAttr.Length > 0 ? ((Attributes.UnitAttribute)unitAttr[0]).Unit : string.Empty;
             string text = value as string;
@@ -164,7 +164,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
 
         private static readonly IDictionary<Type, PropertyInfo[]> PropertyCache = new Dictionary<Type, PropertyInfo[]>();
         /// <summary>
-        /// Walks the public properties of subObj1's runtime type. Array properties are compared
+        /// Walks the public properties of subObj1's runtime type, or subObj2's where subObj1 is null. Array properties are compared
         /// element by element, timetable arrays row by row, and properties whose type name contains
         /// "object" are recursed into. Scalar IComparable values are compared directly.
         /// </summary>
@@ -172,7 +172,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
             where subT : class
         {
             List<AuditTrailEntryType> auditTrailEntryTypes = new List<AuditTrailEntryType>();
-            foreach (PropertyInfo propertyInfo in subObj1.GetType().GetPublicInstProperties())
+            foreach (PropertyInfo propertyInfo in (subObj1 ?? subObj2).GetType().GetPublicInstProperties())
             {
                 if (propertyInfo.Name.ToLower().Contains("index")) continue;
                 if (propertyInfo.GetIndexParameters().Length > 0) continue;
@@ -180,11 +180,11 @@ namespace Welravex.RCNet.DecadeElite.Helper
                 if (propertyInfo.PropertyType.IsArray)
                 {
                     // Timetable arrays are recognised by type name and cast to TimeTableEntry[].
-                    // Both arrays must be present.
+                    // A missing object counts as an empty timetable.
                     if (propertyInfo.PropertyType.Name.ToLower().Contains("timetableentry"))
                     {
-                        TimeTableEntry[] items = subObj1 == null ? null : propertyInfo.GetValue(subObj1, null) as TimeTableEntry[];
-                        TimeTableEntry[] items2 = subObj2 == null ? null : propertyInfo.GetValue(subObj2, null) as TimeTableEntry[];
+                        TimeTableEntry[] items = subObj1 == null ? new TimeTableEntry[0] : propertyInfo.GetValue(subObj1, null) as TimeTableEntry[];
+                        TimeTableEntry[] items2 = subObj2 == null ? new TimeTableEntry[0] : propertyInfo.GetValue(subObj2, null) as TimeTableEntry[];
                         // Rows are matched by position. For example, old 3 rows and new 5 rows:
                         // rows 1-3 are compared, then rows 4 and 5 are reported as added. A row
                         // inserted in the middle shows up as changes to every later row.
@@ -226,8 +226,9 @@ namespace Welravex.RCNet.DecadeElite.Helper
                     }
                     else
                     {
-                        Array values = (Array)propertyInfo.GetValue(subObj1, null);
-                        Array values2 = (Array)propertyInfo.GetValue(subObj2, null);
+                        // A missing object counts as an empty array.
+                        Array values = subObj1 == null ? new object[0] : (Array)propertyInfo.GetValue(subObj1, null);
+                        Array values2 = subObj2 == null ? new object[0] : (Array)propertyInfo.GetValue(subObj2, null);
                         for (int i = 0; i < Math.Max(values.Length, values2.Length); i++)
                         {
                             // Arrays of "object" types are compared per element. Extra or missing
@@ -314,8 +315,8 @@ namespace Welravex.RCNet.DecadeElite.Helper
                 }
                 else if (propertyInfo.PropertyType.Name.ToLower().Contains("object"))
                 {
-                    // Nested objects are recursed into without namePrefix. Both values must be
-                    // non-null because the recursion calls GetType on the first one.
+                    // Nested objects are recursed into without namePrefix. One of the values must be
+                    // non-null because the recursion calls GetType on it.
                     auditTrailEntryTypes = auditTrailEntryTypes.Concat(Recursive<T, object>(propertyInfo.GetValue(subObj1, null), propertyInfo.GetValue(subObj2, null))
                                                        .ToList()).ToList();
                 }

@@ -146,9 +146,8 @@ namespace Welravex.RCNet.DecadeElite.Helper
         // Validating before close it
         private void EditMethodHelper_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Runs for every close, including Cancel and the window close box, so invalid settings
-            // also keep the dialog from closing on Cancel.
-            if (!this.methodUI.ValidateMethodSettings())
+            // Only OK is validated. Cancel and the window close box always close the dialog.
+            if (DialogResult == DialogResult.OK && !this.methodUI.ValidateMethodSettings())
             {
                 e.Cancel = true;
             }

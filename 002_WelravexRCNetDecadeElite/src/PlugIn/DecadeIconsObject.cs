@@ -266,11 +266,13 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             {
                 throw new System.Exception("Invalid icon size");
             }
-            using (var bmp = new Icon(icon, width, height).ToBitmap())
+            using (var resized = new Icon(icon, width, height))
+            using (var bmp = resized.ToBitmap())
             {
                 var msTemp = new MemoryStream();
                 bmp.Save(msTemp, System.Drawing.Imaging.ImageFormat.Png);
-                // The stream is left open because BitmapFrame reads from it.
+                // The stream is rewound and left open because BitmapFrame reads from it.
+                msTemp.Position = 0;
                 return BitmapFrame.Create(msTemp);
             }
         }

@@ -111,10 +111,12 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             {
                 throw new System.Exception("Invalid icon size");
             }
-            using (var bmp = new Icon(icon, width, height).ToBitmap())
+            using (var resized = new Icon(icon, width, height))
+            using (var bmp = resized.ToBitmap())
             {
                 var msTemp = new MemoryStream();
                 bmp.Save(msTemp, System.Drawing.Imaging.ImageFormat.Png);
+                msTemp.Position = 0;
                 return BitmapFrame.Create(msTemp);
             }
         }

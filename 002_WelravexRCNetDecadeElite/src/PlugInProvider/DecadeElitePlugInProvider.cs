@@ -193,17 +193,18 @@ namespace Welravex.RCNet.DecadeElite.PlugInProvider
     public void ReturnedRequestResponse(int deviceNum, string xmlResponse)
     {
       var responseName = ResponseBase.Deserialize(xmlResponse);
-      // Reads lastRequest once for the null check and again for the lock, so a request finishing
-      // in between can leave this locking a different string.
-      if (this.lastRequest != null)
+      // Reads lastRequest once, so a request finishing meanwhile cannot leave this locking or
+      // pulsing another object than the one it checked.
+      var pendingRequest = this.lastRequest;
+      if (pendingRequest != null)
       {
-        lock (this.lastRequest)
+        lock (pendingRequest)
         {
           // A response whose name does not match the pending request is discarded.
-          if (this.lastRequest == responseName)
+          if (pendingRequest == responseName)
           {
             this.lastResponse = xmlResponse;
-            Monitor.Pulse(this.lastRequest);
+            Monitor.Pulse(pendingRequest);
           }
         }
       }

@@ -52,7 +52,8 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
         /// <remarks>
         /// For a property the type is the property's type. For a method it is the type of its
         /// out parameters (those not marked as in, as ExecuteResourceAction counts them): the
-        /// n-th entry added under the method's name gets the n-th such parameter's type.
+        /// n-th entry added under the method's name gets the n-th such parameter's type, counting
+        /// the entries since renamed to a parameter's name.
         /// </remarks>
         /// <exception cref="RCFatalException">the id names no property, or no further out parameter of a method</exception>
         public IRCKeyValue AddNewEntry(string id)
@@ -83,7 +84,8 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
             if (method != null)
             {
                 ParameterInfo[] outParameters = method.GetParameters().Where(p => !p.IsIn).ToArray();
-                int index = keyValues.Count(k => k.ID == id);
+                // Entries already added for the method carry its name, or their parameter's name.
+                int index = keyValues.Count(k => k.ID == id || outParameters.Any(p => p.Name == k.ID));
                 if (index < outParameters.Length)
                 {
                     // An out or ref parameter has a by-reference type such as Int32&.

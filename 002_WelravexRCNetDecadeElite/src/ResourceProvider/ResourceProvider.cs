@@ -480,7 +480,11 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                 // i can oonly add results to out parameters that are not in
                 foreach (int index in outIndices)
                 {
-                    ((IRCKeyValueValue)outParameters.AddNewEntry(method.Name)).SetValue(paramArray[index]);
+                    // The entry takes its type from the method's next out parameter, and then that
+                    // parameter's name as its id.
+                    IRCKeyValueEx entry = (IRCKeyValueEx)outParameters.AddNewEntry(method.Name);
+                    ((IRCKeyValueValue)entry).SetValue(paramArray[index]);
+                    entry.ID = parameters[index].Name;
                 }
 
                 return new ResourceResult(EResourceResult.eOK);
@@ -653,21 +657,23 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                 bool success = true;
                 List<string> memberIds = new List<string>();
 
-                // Collects the ids of every provider already registered, properties and methods
-                // together, so a name cannot be both a property and a method.
+                // Collects the ids of every other provider already registered, properties and
+                // methods together, so a name cannot be both a property and a method.
                 for (int p = 0; p < this.propertyProviders.Count; p++)
                 {
                     // check if obtaining member infos has been done before
-                    memberIds.AddRange(GetPublicInstProperties(this.propertyProviders[p]).Keys);
+                    if (this.propertyProviders[p] != provider)
+                        memberIds.AddRange(GetPublicInstProperties(this.propertyProviders[p]).Keys);
                 }
                 for (int m = 0; m < this.methodProviders.Count; m++)
                 {
                     // check if obtaining member infos has been done before
-                    memberIds.AddRange(GetPublicInstMethods(this.methodProviders[m]).Keys);
+                    if (this.methodProviders[m] != provider)
+                        memberIds.AddRange(GetPublicInstMethods(this.methodProviders[m]).Keys);
                 }
 
-                // A provider implementing both interfaces is checked only for its property names
-                // here; its methods are checked when AddMethods runs.
+                // A provider implementing both interfaces is checked for its property names and
+                // for its method names.
                 if (provider is IResourcePropertyProvider)
                 {
                     // check if obtaining member infos has been done before
@@ -675,10 +681,10 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                                 Intersect(GetPublicInstProperties((IResourcePropertyProvider)provider).Keys).
                                 Count() == 0;
                 }
-                else
+                if (provider is IResourceMethodProvider)
                 {
                     // check if obtaining member infos has been done before
-                    success = memberIds.
+                    success = success && memberIds.
                                 Intersect(GetPublicInstMethods((IResourceMethodProvider)provider).Keys).
                                 Count() == 0;
                 }

@@ -79,9 +79,8 @@ namespace Welravex.RCNet.DecadeElite.Timetable
                         else
                             range = action.ValueRange;
 
-                        // The limit test reads action.ValueRange for both kinds, while the message
-                        // shows the chosen range.
-                        if (range != null && (intValue < action.ValueRange.Minimum || intValue > action.ValueRange.Maximum))
+                        // The limit test and the message both use the chosen range.
+                        if (range != null && (intValue < range.Minimum || intValue > range.Maximum))
                             errorStatus = "Value out of range [" + range.Minimum + " to " + range.Maximum + "]";
                     }
                     break;
