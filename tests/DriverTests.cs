@@ -112,6 +112,10 @@ namespace Welravex.Tests
       Assert.Equal("+0", device.Get(1, "15"));
       driver.DoDirectControl(CommandSerializer<int>.Serialize(ControlIF.DirectControlValve, 1));
       Assert.Contains("ECD - " + string.Format(Resources.Info_ValveSent, "Inject"), logs);
+      SerializableHelper.SetXml(out ConfigurationObject control, Config());
+      control.DeviceName = "ECD 9";
+      driver.DoDirectControl(CommandSerializer<ConfigurationObject>.Serialize(ControlIF.DirectControlControl, control));
+      Assert.Contains(notifications, n => n.StartsWith("ConfigurationChanged") && n.Contains("ECD 9"));
 
       driver.TerminateDevice();
       Assert.False(device.Remote);

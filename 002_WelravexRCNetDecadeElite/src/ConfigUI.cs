@@ -598,6 +598,7 @@ namespace Welravex.RCNet.DecadeElite
                         OnRetrieve(this, null);
                     }
                 }
+                selectionDialog.Dispose();
             }
             catch (Exception exception)
             {
@@ -673,7 +674,8 @@ namespace Welravex.RCNet.DecadeElite
                 }
                 else
                 {
-                    FormatIpAddress(textIpAddress.Text);
+                    textIpAddress.Text = FormatIpAddress(textIpAddress.Text);
+                    textIpAddress.SelectionStart = insertPos;
                 }
             }
         }

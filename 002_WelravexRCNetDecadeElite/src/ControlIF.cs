@@ -276,9 +276,8 @@ namespace Welravex.RCNet.DecadeElite
                     lockTaken = Monitor.TryEnter(DataObjectLock, timeout);
                     if (lockTaken)
                     {
-                        // This returns the shared instance, not a copy. Callers edit it outside
-                        // the lock.
-                        retVal = statusDataObject;
+                        // This returns a copy, so callers can edit it outside the lock.
+                        retVal = new StatusDataObject(statusDataObject);
                     }
                 }
                 finally
@@ -558,6 +557,13 @@ namespace Welravex.RCNet.DecadeElite
                     dElite?.StopMonitoring();
                     DecadeLogger.Debug("ControlIF.ConnectDElite - Monitoring stopped");
                 }
+                // An instance left from a lost link is released before it is replaced.
+                if (dElite != null)
+                {
+                    dElite.DataReceivedEvent -= OnDataReceived;
+                    dElite.StatusReceivedEvent -= OnStatusReceived;
+                    dElite.Dispose();
+                }
                 dElite = new DElite();
 
                 DecadeLogger.Debug("ControlIF.ConnectDElite - DECADE connecting...");
@@ -688,15 +694,15 @@ namespace Welravex.RCNet.DecadeElite
                 CurrentCulture = Thread.CurrentThread.CurrentCulture,
                 CurrentUICulture = Thread.CurrentThread.CurrentCulture
             };
-            reconnectThread.Start();
 
             this.isDeviceTerminated = false;
 
-            // Monitor.Wait only returns after a PulseAll that comes later. The reconnect thread
-            // must not pulse before this wait is entered, or the call blocks until the next
-            // attempt.
+            // Monitor.Wait only returns after a PulseAll that comes later. The reconnect thread is
+            // started while this thread holds _initSync, so it can only pulse once this wait is
+            // entered.
             lock (this._initSync)
             {
+                reconnectThread.Start();
                 Monitor.Wait(this._initSync);
             }
         }
@@ -1411,7 +1417,7 @@ namespace Welravex.RCNet.DecadeElite
                     {
                         // An existing connection is confirmed from IsRemote once a status has
                         // arrived. If the state is Offline while the link is still up, the device
-                        // is terminated and a reconnect is requested.
+                        // is terminated and initialized again, which restarts its threads.
                         if (basicState.ConnectionState != EDeviceConnectionStates.Offline)
                         {
                             if (dElite.StatusReady)
@@ -1423,7 +1429,7 @@ namespace Welravex.RCNet.DecadeElite
                         else if (dElite.IsConnected)
                         {
                             TerminateDevice();
-                            wantsToConnect = true;
+                            ThreadPool.QueueUserWorkItem(state => InitializeDevice());
                         }
                         else
                         {
@@ -2252,6 +2258,7 @@ namespace Welravex.RCNet.DecadeElite
                     case DirectControlControl:
 
                         SerializableHelper.GetXml(CommandSerializer<ConfigurationObject>.Deserialize(xmlDirectInfo), out string xmlControl);
+                        SetConfigSettings(xmlControl);
 
                         lock (DataObjectLock)
                         {

@@ -296,8 +296,8 @@ namespace Welravex.RCNet.DecadeElite
       chartArea.AxisX.MajorGrid.LineColor = System.Drawing.Color.LightGray;
       chartArea.AxisY.MajorGrid.LineColor = System.Drawing.Color.LightGray;
 
-      // Each call adds another ChartArea to the chart, so calling SetConfigSettings more than once
-      // leaves several areas on it.
+      // The area of an earlier call is replaced, so the chart keeps a single area.
+      this.pulse2Chart.ChartAreas.Clear();
       this.pulse2Chart.ChartAreas.Add(chartArea);
 
       // Mode selection affects power ouput limitation for DECADE, but for DECADE LITE only DC mode

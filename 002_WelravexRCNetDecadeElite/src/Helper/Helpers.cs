@@ -275,9 +275,9 @@ namespace Welravex.RCNet.DecadeElite.Helper
                     // Check for Arrays and treat differently
                     if (propInfo.PropertyType.IsArray)
                     {
-                        // A null array value would throw on Length below.
+                        // A null array value writes no element.
                         var arrVal = (Array)propInfo.GetValue(obj, null); // Value of the Array
-                        for (var i = 0; i < arrVal.Length; i++)
+                        for (var i = 0; arrVal != null && i < arrVal.Length; i++)
                         {
                             // Arrays of properties named with "object" are expanded recursively,
                             // one element at a time, instead of being written as values.

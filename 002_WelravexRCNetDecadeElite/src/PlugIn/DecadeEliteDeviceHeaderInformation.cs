@@ -155,9 +155,11 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             {
                 configuration = new ConfigurationObject("config");
             }
-            // On invalid XML this throws before the cached description is cleared.
-            if (!SerializableHelper.SetXml(out configuration, configXml))
+            // On invalid XML this throws before the stored configuration or the cached description
+            // is replaced.
+            if (!SerializableHelper.SetXml(out ConfigurationObject parsed, configXml))
                 throw new RCFatalException("instrument configuration xml is not valid");
+            configuration = parsed;
             // Forces ModuleDescription to rebuild from the new configuration on its next read.
             moduleDescription = null;
         }

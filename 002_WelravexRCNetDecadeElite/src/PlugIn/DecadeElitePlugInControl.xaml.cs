@@ -176,8 +176,8 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 return;
             }
 
-            // The handler is added once on each Loaded and never removed, so loading the control
-            // again adds another subscription.
+            // Removed first, so loading the control again keeps a single subscription.
+            helper.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.RuntimeHelperPropertyChanged);
             helper.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.RuntimeHelperPropertyChanged);
         }
 

@@ -43,6 +43,8 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             {
                 return;
             }
+            // Removed first, so loading the control again keeps a single subscription.
+            helper.PropertyChanged -= RuntimeHelperPropertyChanged;
             helper.PropertyChanged += RuntimeHelperPropertyChanged;
         }
         private void RuntimeHelperPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -46,9 +46,9 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                     string val = wk.Length > 0 ? wk[0] : string.Empty;
                     // When there is no second part, the value itself is used as the resource key.
                     string resName = (wk.Length > 1) ? wk[1] : val;
-                    // The display text comes from the resources for the current UI culture. Only
-                    // an empty key falls back to the raw value.
-                    string strVal = !string.IsNullOrEmpty(resName) ?  Properties.Resources.ResourceManager.GetString(resName) : val;
+                    // The display text comes from the resources for the current UI culture. An
+                    // empty key, or one with no resource entry, falls back to the raw value.
+                    string strVal = (!string.IsNullOrEmpty(resName) ?  Properties.Resources.ResourceManager.GetString(resName) : null) ?? val;
 
                     IRCKeyIdentificationPossibleValuesNamedString possibleValue = new RCKeyIdentificationPossibleValuesNamedString(val, strVal);
                     
