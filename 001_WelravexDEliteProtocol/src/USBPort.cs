@@ -72,9 +72,10 @@ namespace Welravex.DEliteProtocol
                 lock (_lockComm)
                 {
                     // SerialPort.Open throws on a port that is already open, so an open port is
-                    // closed and reopened.
+                    // closed and reopened. A port closed by Close reads again once reopened.
                     if (Port.IsOpen)
                         Port.Close();
+                    IsClosing = false;
                     Port.Open();
                     return Port.IsOpen;
                 }
