@@ -276,8 +276,9 @@ namespace Welravex.RCNet.DecadeElite
                     lockTaken = Monitor.TryEnter(DataObjectLock, timeout);
                     if (lockTaken)
                     {
-                        // This returns a copy, so callers can edit it outside the lock.
-                        retVal = new StatusDataObject(statusDataObject);
+                        // This returns the shared instance, not a copy. Callers edit it outside
+                        // the lock.
+                        retVal = statusDataObject;
                     }
                 }
                 finally
