@@ -2259,10 +2259,13 @@ namespace Welravex.RCNet.DecadeElite
                     case DirectControlControl:
 
                         SerializableHelper.GetXml(CommandSerializer<ConfigurationObject>.Deserialize(xmlDirectInfo), out string xmlControl);
-                        SetConfigSettings(xmlControl);
 
                         lock (DataObjectLock)
                         {
+                            // The new settings replace the configuration, which is then announced.
+                            SerializableHelper.SetXml(out configDataObject, xmlControl);
+                            configDataObject.ResourceId = "config";
+                            resourceProviders["config"].Register(configDataObject);
                             ConfigProviderChanged();
                         }
 
