@@ -46,8 +46,10 @@ namespace Welravex.DEliteProtocol
         {
             get
             {
-                // Both the TcpClient flag and the underlying socket must report connected.
-                lock (_lockComm) { return this.Client != null && this.Client.Client != null && this.Client.Connected && this.Client.Client.Connected; }
+                // A port that Close has shut is not connected, even where a write that ended after
+                // the close marks its socket connected again. Otherwise both the TcpClient flag and
+                // the underlying socket must report connected.
+                lock (_lockComm) { return !IsClosing && this.Client != null && this.Client.Client != null && this.Client.Connected && this.Client.Client.Connected; }
             }
         }
 
