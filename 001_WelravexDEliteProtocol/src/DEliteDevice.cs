@@ -187,7 +187,7 @@ namespace Welravex.DEliteProtocol
                 // made.
                 int i = 0;
                 // Send a first standard command to test the communication - We loop in case the device does not answer because it has to start.
-                while (this.DoQueryStr("12" + "15") == "Started906" && i < attemptsNb)
+                while (this.DoQueryStr("12" + "15") == Commands.Status.INIT && i < attemptsNb)
                 {
                     i++;
                     Thread.Sleep(timeBetweenAttemps);
@@ -446,13 +446,13 @@ namespace Welravex.DEliteProtocol
                     buffElmt = QueriesBuffer.Dequeue();
                     DecadeLogger.Trace(string.Format("DELITE TRACE: [DoQuery][RECV][id={0}] Query Dequeued (buffer size = {1})", id_query, QueriesBuffer.Count));
                     // Handling "NACK after write"
-                    if (buffElmt.Response == "CMD_ERR")
+                    if (buffElmt.Response == Commands.Status.ERR)
                     {
                         // For these two commands a CANCEL is read as "no data" and returns an
                         // empty payload instead of raising NotQueriedException.
                         if (command.cmdId == "73" || command.cmdId == "7C")
                         {
-                            buffElmt.Response = "NO_DATA_POINT";
+                            buffElmt.Response = Commands.Status.NDP;
                         }
                     }
                     /// </NOTE> Patch for v2.1.20
@@ -465,31 +465,31 @@ namespace Welravex.DEliteProtocol
                 // parsed.
                 switch (buffElmt.Response)
                 {
-                    case "ACK":
+                    case Commands.Status.OK:
                         return new string[] { string.Empty };
-                    case "BAD_CMD":
+                    case Commands.Status.BAD:
                         throw new ProtocolException("Unknown command " + logCmd);
-                    case "CMD_ERR":
+                    case Commands.Status.ERR:
                         throw new NotQueriedException("The command " + logCmd + " could not be querried");
-                    case "NO_DATA_POINT":
+                    case Commands.Status.NDP:
                         // An empty payload is parsed like a normal data response.
                         buffElmt.Response = string.Empty;
-                        goto case "Started906";
-                    case "CKSUM_ERR":
+                        goto case Commands.Status.INIT;
+                    case Commands.Status.CKSUM_ERR:
                         throw new CheckSumException("Checksum error with the command " + logCmd);
-                    case "PROC_ERR":
+                    case Commands.Status.PROC_ERR:
                         throw new ApplicationException("Unexpected error during the process " + logCmd);
-                    case "NULL_RESP":
+                    case Commands.Status.NULL:
                         throw new ArgumentNullException("Communication error: null response to the command (communication closed)" + logCmd);
                     // Any other line is data. It is accepted only if the echoed command matches
                     // the one that was sent.
                     default:
                         //Starting 906 is perturbating the confirmation response.
                         if (buffElmt.ReceivedCommand.Equals(command))
-                            goto case "Started906";
+                            goto case Commands.Status.INIT;
                         else
                             throw new DEliteException("The sent command [" + command.ToString() + "] and received command [" + buffElmt.ReceivedCommand.ToString() + "] do not match", null);
-                    case "Started906":
+                    case Commands.Status.INIT:
                         return CommandsHandler.ParseData(buffElmt.Response, command.cmdId);
                 }
             }
@@ -561,7 +561,7 @@ namespace Welravex.DEliteProtocol
                 string[] res = DoQuery(fullCmd, value, unit, timeout);
                 // A bare ACK becomes "xACK". A "Started906" first element is returned alone, and
                 // anything else is concatenated with no separator.
-                return res.Length == 1 && Equals(res[0], "") ? "xACK" : (Equals(res[0], "Started906") ? "Started906" : string.Join("", res));
+                return res.Length == 1 && Equals(res[0], "") ? "xACK" : (Equals(res[0], Commands.Status.INIT) ? Commands.Status.INIT : string.Join("", res));
             }
             catch (Exception ex)
             {
@@ -583,9 +583,9 @@ namespace Welravex.DEliteProtocol
                 // A null line with args present means the port failed while reading. Null args
                 // means the communication was closed.
                 if (args != null && args.ReceivedLine == null)
-                    responseContent = "PROC_ERR";
+                    responseContent = Commands.Status.PROC_ERR;
                 else if (args == null)
-                    responseContent = "NULL_RESP";
+                    responseContent = Commands.Status.NULL;
                 else
                 {
                     responseContent = args.ReceivedLine;
@@ -596,7 +596,7 @@ namespace Welravex.DEliteProtocol
                         // Other leading characters pass through unchanged.
                         switch (Convert.ToChar(responseContent[0]))
                         {
-                            case UnicodeCtrls.ACK: responseContent = "ACK"; break;
+                            case UnicodeCtrls.ACK: responseContent = Commands.Status.OK; break;
                             // For 7C and 73 a NACK is dropped without storing or pulsing. The
                             // query keeps waiting for its next line or times out.
                             case UnicodeCtrls.NACK:
@@ -608,13 +608,13 @@ namespace Welravex.DEliteProtocol
                                 }
                                 else
                                 {
-                                    responseContent = "BAD_CMD";
+                                    responseContent = Commands.Status.BAD;
                                 }
                                 /// </NOTE> Patch for v2.1.20
                                 break;
                             // DoQuery maps CMD_ERR to NotQueriedException, or to an empty payload
                             // for 7C and 73.
-                            case UnicodeCtrls.NACK0: responseContent = "CMD_ERR"; break;
+                            case UnicodeCtrls.NACK0: responseContent = Commands.Status.ERR; break;
                         }
                     }
                     else
@@ -629,15 +629,15 @@ namespace Welravex.DEliteProtocol
                                 {
                                     // The checksum covers STX + payload + ETX. A checksum field of
                                     // "CKSUM_ERR" forces the error as well.
-                                    if (args.Checksum == "CKSUM_ERR" || COMUtils.CheckSum(UnicodeCtrls.STX + responseContent + UnicodeCtrls.ETX) != args.Checksum)
-                                        responseContent = "CKSUM_ERR";
+                                    if (args.Checksum == Commands.Status.CKSUM_ERR || COMUtils.CheckSum(UnicodeCtrls.STX + responseContent + UnicodeCtrls.ETX) != args.Checksum)
+                                        responseContent = Commands.Status.CKSUM_ERR;
                                 }
                             }
                         }
                         catch (Exception ex)
                         {
                             // A checksum computation that throws is treated as a mismatch.
-                            responseContent = "CKSUM_ERR";
+                            responseContent = Commands.Status.CKSUM_ERR;
                         }
                     }
                 }
