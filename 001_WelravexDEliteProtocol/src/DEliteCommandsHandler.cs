@@ -182,8 +182,7 @@ namespace Welravex.DEliteProtocol
         }
       }
 
-      data = result;
-      return data;
+      return result;
     }
 
     internal static string TrimCtrls(string data)
@@ -269,7 +268,7 @@ namespace Welravex.DEliteProtocol
     /// Lenient header parser that only checks the two digits. It throws on input shorter than four
     /// characters.
     /// </summary>
-    internal static DEliteCommand ParseStringCommand2(string StringCommand)
+    internal static DEliteCommand ParseReceivedCommand(string StringCommand)
     {
       int ch0;
       if (!int.TryParse(StringCommand.Substring(0, 1), out ch0)) return null;
@@ -450,7 +449,7 @@ namespace Welravex.DEliteProtocol
       var chars = COMUtils.Encoder.GetBytes(inComing);
       var encoder = COMUtils.Encoder;
 
-      byte[] gen4Dckbytes = new byte[4];
+      byte[] checkSumBytes = new byte[4];
       uint crc32 = uint.MaxValue;
       try
       {
@@ -473,10 +472,9 @@ namespace Welravex.DEliteProtocol
         checkSumPaddedHex = checkSumPaddedHex.Substring(checkSumPaddedHex.Length - 8);
 
         for (int i = 0; i < 4; i++)
-          gen4Dckbytes[i] = Convert.ToByte(checkSumPaddedHex.Substring(i * 2, 2), 16); //2 digits -> 8 bits, i.e. 1 byte.
+          checkSumBytes[i] = Convert.ToByte(checkSumPaddedHex.Substring(i * 2, 2), 16); //2 digits -> 8 bits, i.e. 1 byte.
 
-        string checkSumInBytes = encoder.GetString(gen4Dckbytes);
-        return checkSumInBytes;
+        return encoder.GetString(checkSumBytes);
       }
       catch (Exception e)
       {

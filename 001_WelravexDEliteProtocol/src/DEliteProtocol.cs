@@ -100,7 +100,7 @@ namespace Welravex.DEliteProtocol
         {
           if (response != null && response.Length > 4)
           {
-            this.ReceivedCommand = CommandsHandler.ParseStringCommand2(response.Substring(0, 4));
+            this.ReceivedCommand = CommandsHandler.ParseReceivedCommand(response.Substring(0, 4));
           }
         }
         catch

@@ -200,7 +200,7 @@ namespace Welravex.DEliteProtocol
                         // EndRead returns how many bytes went into stateObject.buffer. With 7
                         // bytes in the 512-byte buffer, the result is a 7-byte array, and 0 yields
                         // an empty array.
-                        received = ((System.IO.Ports.SerialPort)(stateObject != null ? stateObject.portObj : null)).BaseStream.EndRead(ar);
+                        received = ((SerialPort)stateObject.portObj).BaseStream.EndRead(ar);
                     }
 
                     if (stateObject != null)
