@@ -234,7 +234,7 @@ namespace Welravex.RCNet.DecadeElite
 
             // On success, configurationObject is replaced by the parsed object. Invalid XML raises
             // RCFatalException to the host.
-            if (false == SerializableHelper.SetXml<ConfigurationObject>(out configurationObject, xmlConfigSettings))
+            if (!SerializableHelper.SetXml<ConfigurationObject>(out configurationObject, xmlConfigSettings))
             {
                 throw new RCFatalException("configuration settings are invalid. could not set the configuration settings");
             }
@@ -358,7 +358,7 @@ namespace Welravex.RCNet.DecadeElite
             // Every failing rule shows its own message box, and checking does not stop at the
             // first failure. An empty COM port produces two messages.
             bool valid = true;
-            if (true == radioUseTcp.Checked)
+            if (radioUseTcp.Checked)
             {
                 int portNumberLowerLimit = 1;
                 int portNumberUppeLimiter = 65535;
@@ -700,7 +700,7 @@ namespace Welravex.RCNet.DecadeElite
                 return (bool)Invoke(new Func<bool>(() => { return ValidateCommConfig(); }));
             }
 
-            if (true == radioUseTcp.Checked)
+            if (radioUseTcp.Checked)
             {
                 int portNumberLowerLimit = 1;
                 int portNumberUppeLimiter = 65535;
