@@ -62,13 +62,11 @@ namespace Welravex.RCNet.DecadeElite
             {
                 // A new two-entry array is built on every read. The serial numbers are passed
                 // through even when null or empty.
-                IRCKeyValueString[] addDescriptionsArray = new KeyValueStringHelper[2]
+                return new KeyValueStringHelper[2]
                 {
                     new KeyValueStringHelper("Control board SN", configuration.ControlBoardSerialNumber),
                     new KeyValueStringHelper("Sensor board SN", configuration.SensorBoardSerialNumber),
                 };
-
-                return addDescriptionsArray;
             }
         }
 
