@@ -132,9 +132,9 @@ namespace Welravex.RCNet.DecadeElite
             // Values below 0.01, including zero and negatives, store the limit, as do values at or
             // above the limit. The limit equals GetDeviceMaximumRunTime. Examples: 0 gives
             // 5999940.0, 7200.0 stays 7200.0, 6000000.0 gives 5999940.0.
-            if (deviceRuntime < 0.01 || deviceRuntime >= 5999940.0)
+            if (deviceRuntime < 0.01 || deviceRuntime >= MethodDataObject.RUNTIME_MAX)
             {
-                this.DeviceRunTimeInSeconds = 5999940.0;
+                this.DeviceRunTimeInSeconds = MethodDataObject.RUNTIME_MAX;
                 return;
             }
 
@@ -409,7 +409,7 @@ namespace Welravex.RCNet.DecadeElite
         public double GetDeviceMaximumRunTime() 
         {
             // This is the same limit SetDeviceRuntime clamps to; change both together.
-            return 5999940.0;
+            return MethodDataObject.RUNTIME_MAX;
         }
 
         /// <summary>
