@@ -119,10 +119,9 @@ namespace Welravex.RCNet.DecadeElite
         public void DoDirectControl(string directControlCmd)
         {
             // The host receives the serialized form, never the raw command string.
-            string e = Welravex.RCNet.DecadeElite.Helper.CommandBase.Serialize(directControlCmd);
             // Every event is initialized with an empty delegate, so raising it with no subscribers
             // does nothing instead of throwing a NullReferenceException.
-            DirectControl(e);
+            DirectControl(Welravex.RCNet.DecadeElite.Helper.CommandBase.Serialize(directControlCmd));
         }        
 
         /// <summary>
@@ -131,8 +130,7 @@ namespace Welravex.RCNet.DecadeElite
         /// <param name="request">the request to serialize and pass on</param>
         public void DoRequestResponse(string request)
         {
-            string e = Welravex.RCNet.DecadeElite.Helper.CommandBase.Serialize(request);
-            RequestResponse(e);
+            RequestResponse(Welravex.RCNet.DecadeElite.Helper.CommandBase.Serialize(request));
         }
 
         /// <summary>
