@@ -68,9 +68,9 @@ namespace Welravex.RCNet.DecadeElite
            
            // The item is given this instance so its action can reach the direct-control path
            // below.
-           GenericDirectControlItem diMenuItem1 = new DeviceInitItem(MENU_ITEM_INIT, this, "Initialize", "Initialize the DECADE device");
+           GenericDirectControlItem deviceInitItem = new DeviceInitItem(MENU_ITEM_INIT, this, "Initialize", "Initialize the DECADE device");
            // Add throws on a duplicate key, so every item created here needs a distinct ID.
-           genericItems.Add(diMenuItem1.ID, diMenuItem1);
+           genericItems.Add(deviceInitItem.ID, deviceInitItem);
 
         }
 
