@@ -158,7 +158,7 @@ namespace Welravex.RCNet.DecadeElite
                     // The aux range is numberOfCells+1 to 2*numberOfCells+1 inclusive. With 2
                     // cells that is 3..5. With 0 cells chrom accepts nothing and aux accepts only
                     // 1.
-                    return signalIndex > numberOfCells && !(signalIndex > numberOfCells + 1 + numberOfCells);
+                    return signalIndex > numberOfCells && !(signalIndex > numberOfCells + GLOBAL_AUX_TRACES_COUNT + numberOfCells);
                 default:
                     throw new RCFatalException(
                         new ArgumentOutOfRangeException("traceDataType"));
@@ -186,7 +186,7 @@ namespace Welravex.RCNet.DecadeElite
                     // Same bounds as IsValidRunSignalIndex.
                     return signalIndex > 0 && !(signalIndex > numberOfCells);
                 case TraceDataType.AuxTrace:
-                    return signalIndex > numberOfCells && !(signalIndex > numberOfCells + 1 + numberOfCells);
+                    return signalIndex > numberOfCells && !(signalIndex > numberOfCells + GLOBAL_AUX_TRACES_COUNT + numberOfCells);
                 default:
                     throw new RCFatalException(
                         new ArgumentOutOfRangeException("traceDataType"));
@@ -212,7 +212,7 @@ namespace Welravex.RCNet.DecadeElite
                 dataType = TraceDataType.ChromTrace;
                 signalTraceNumber = monitorTraceNumber;
             }
-            else if (monitorTraceNumber <= numberOfCells + 1 + numberOfCells)
+            else if (monitorTraceNumber <= numberOfCells + GLOBAL_AUX_TRACES_COUNT + numberOfCells)
             {
                 dataType = TraceDataType.AuxTrace;
                 // Aux traces follow the numberOfCells chrom traces. With 2 cells, monitor 3 gives
