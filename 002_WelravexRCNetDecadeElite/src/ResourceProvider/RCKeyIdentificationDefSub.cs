@@ -58,7 +58,7 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
         {
             // Creates a new instance on each call. KeyValueFactory needs a non-null value, so a
             // string default left at null fails here.
-            return (IRCKeyValue)KeyValueFactory.Create(ID, defaultValue);
+            return KeyValueFactory.Create(ID, defaultValue);
         }
 
         #endregion
