@@ -41,16 +41,16 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                     // Each raw entry is either a value alone or a value, the delimiter and a
                     // resource key. With delimiter '|', "A|ResA" gives value A and key ResA, and
                     // "A|ResA|X" ignores X.
-                    string[] wk = possibleValues[i].Split(posValueAttr.Delimiter);
+                    string[] parts = possibleValues[i].Split(posValueAttr.Delimiter);
 
-                    string val = wk.Length > 0 ? wk[0] : string.Empty;
+                    string value = parts.Length > 0 ? parts[0] : string.Empty;
                     // When there is no second part, the value itself is used as the resource key.
-                    string resName = (wk.Length > 1) ? wk[1] : val;
+                    string resName = (parts.Length > 1) ? parts[1] : value;
                     // The display text comes from the resources for the current UI culture. An
                     // empty key, or one with no resource entry, falls back to the raw value.
-                    string strVal = (!string.IsNullOrEmpty(resName) ?  Properties.Resources.ResourceManager.GetString(resName) : null) ?? val;
+                    string displayName = (!string.IsNullOrEmpty(resName) ?  Properties.Resources.ResourceManager.GetString(resName) : null) ?? value;
 
-                    IRCKeyIdentificationPossibleValuesNamedString possibleValue = new RCKeyIdentificationPossibleValuesNamedString(val, strVal);
+                    IRCKeyIdentificationPossibleValuesNamedString possibleValue = new RCKeyIdentificationPossibleValuesNamedString(value, displayName);
                     
                     possibleStringValues.Add(possibleValue);
                 }                
