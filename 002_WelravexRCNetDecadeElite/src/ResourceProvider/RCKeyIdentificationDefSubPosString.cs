@@ -50,9 +50,7 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                     // empty key, or one with no resource entry, falls back to the raw value.
                     string displayName = (!string.IsNullOrEmpty(resName) ?  Properties.Resources.ResourceManager.GetString(resName) : null) ?? value;
 
-                    IRCKeyIdentificationPossibleValuesNamedString possibleValue = new RCKeyIdentificationPossibleValuesNamedString(value, displayName);
-                    
-                    possibleStringValues.Add(possibleValue);
+                    possibleStringValues.Add(new RCKeyIdentificationPossibleValuesNamedString(value, displayName));
                 }                
             }
         }

@@ -523,8 +523,7 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                 if (property == null)
                     return new ResourceResult(EResourceResult.eAccessDenied);
 
-                object retVal = property.GetValue(providerObject, null);
-                value = KeyValueFactory.Create(id, retVal);
+                value = KeyValueFactory.Create(id, property.GetValue(providerObject, null));
 
                 return new ResourceResult(EResourceResult.eOK);
             }
