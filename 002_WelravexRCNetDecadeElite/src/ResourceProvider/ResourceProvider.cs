@@ -425,13 +425,13 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                 ParameterInfo[] parameters = method.GetParameters();
                 List<object> paramVals = new List<object>(parameters.Length);
                 List<int> outIndices = new List<int>();
-                int outIndex = -1;
+                int paramIndex = -1;
                 foreach( ParameterInfo param in parameters )
                 {
                     object paramVal = null;
                     // Counts every parameter, so it stays equal to the parameter's position in
                     // paramArray.
-                    outIndex++;
+                    paramIndex++;
                     // dont try to get in params if its only set by the driver (is not in)
                     if( param.IsIn )
                     {
@@ -467,7 +467,7 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
                         }
                     }
                     else
-                        outIndices.Add(outIndex);
+                        outIndices.Add(paramIndex);
 
                     paramVals.Add(paramVal);
                 }
