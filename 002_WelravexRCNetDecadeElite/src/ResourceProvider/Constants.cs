@@ -24,6 +24,6 @@ namespace Welravex.RCNet.DecadeElite.ResourceProvider
         /// <summary>
         /// ドライバで自動的に行われる制御関連のResource識別子
         /// </summary>
-        public const string RESOURCE_INTERACE_ID_CONTROLING = "controling";
+        public const string RESOURCE_INTERFACE_ID_CONTROLING = "controling";
     }
 }
