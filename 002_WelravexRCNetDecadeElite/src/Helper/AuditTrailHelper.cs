@@ -40,9 +40,9 @@ namespace Welravex.RCNet.DecadeElite.Helper
             // Recursive starts with obj1.GetType() and reads the same properties from obj2, so
             // at least obj1 must be non-null here.
             auditTrailEntryTypes.AuditTrailEntryType = Recursive<T, T>(obj1, obj2);
-            string str = string.Empty;
-            SerializableHelper.GetXml<ArrayOfAuditTrailEntryType>(auditTrailEntryTypes, out str);
-            return str;            
+            string auditTrailXml = string.Empty;
+            SerializableHelper.GetXml<ArrayOfAuditTrailEntryType>(auditTrailEntryTypes, out auditTrailXml);
+            return auditTrailXml;            
         }
 
         /// <summary>
@@ -103,21 +103,21 @@ namespace Welravex.RCNet.DecadeElite.Helper
         /// </summary>
         private static string FormatAndAddUnit(string action, string actionValue)
         {
-            string s = actionValue;
+            string formattedValue = actionValue;
             if (actionValue != null)
             {
                 // The token count is taken before the separators are replaced.
-                string[] values = Convert.ToString(s, CultureInfo.InvariantCulture)?.Split(' ');
+                string[] values = Convert.ToString(formattedValue, CultureInfo.InvariantCulture)?.Split(' ');
                 bool multiParameters = values != null && values.Length > 1;
-                var act = AllActionProperties.Find(ap => ap.ActionID == action);
-                s = s.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-                s = s.Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-                if (act.Unit != null && !(s.Contains(act.Unit) || multiParameters))
+                var actionProperties = AllActionProperties.Find(ap => ap.ActionID == action);
+                formattedValue = formattedValue.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                formattedValue = formattedValue.Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                if (actionProperties.Unit != null && !(formattedValue.Contains(actionProperties.Unit) || multiParameters))
                 {
-                    s = s + " " + act.Unit;
+                    formattedValue = formattedValue + " " + actionProperties.Unit;
                 }
             }
-            return s;
+            return formattedValue;
         }
         
         /// <summary>
@@ -236,20 +236,20 @@ namespace Welravex.RCNet.DecadeElite.Helper
                             // only the "Cell n " prefix, not namePrefix.
                             if (propertyInfo.PropertyType.Name.ToLower().Contains("object"))
                             {
-                                string format = propertyInfo.PropertyType.Name.Contains("CellDataObject") ? $"Cell {i + 1} " : "";
+                                string cellPrefix = propertyInfo.PropertyType.Name.Contains("CellDataObject") ? $"Cell {i + 1} " : "";
                                 if (values.Length <= i)
                                 {
-                                    AuditTrailEntryType auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Added, AuditTrailText = string.Format(CultureInfo.InvariantCulture, format + namePrefix + propertyInfo.Name) };
+                                    AuditTrailEntryType auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Added, AuditTrailText = string.Format(CultureInfo.InvariantCulture, cellPrefix + namePrefix + propertyInfo.Name) };
                                     auditTrailEntryTypes.Add(auditTrailEntryType);
                                 }
                                 else if (values2.Length <= i)
                                 {
-                                    AuditTrailEntryType auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Deleted, AuditTrailText = string.Format(CultureInfo.InvariantCulture, format + namePrefix + propertyInfo.Name) };
+                                    AuditTrailEntryType auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Deleted, AuditTrailText = string.Format(CultureInfo.InvariantCulture, cellPrefix + namePrefix + propertyInfo.Name) };
                                     auditTrailEntryTypes.Add(auditTrailEntryType);
                                 }
                                 else
                                 {
-                                    auditTrailEntryTypes = auditTrailEntryTypes.Concat(Recursive<T, object>(values.GetValue(i), values2.GetValue(i), format).ToList()).ToList();
+                                    auditTrailEntryTypes = auditTrailEntryTypes.Concat(Recursive<T, object>(values.GetValue(i), values2.GetValue(i), cellPrefix).ToList()).ToList();
                                 }
                                 continue;
                             }
@@ -259,26 +259,26 @@ namespace Welravex.RCNet.DecadeElite.Helper
                             // added (...)".
                             if (values.Length < values2.Length && i > values.Length - 1)
                             {
-                                string formatAndAddUnit = FormatAndAddUnit(propertyInfo, subObj2, i);
+                                string valueText = FormatAndAddUnit(propertyInfo, subObj2, i);
                                 string name = namePrefix + (Attributes.AttributeHelper.GetCustomAttribute<PropertyInfo, Attributes.NameAttribute>(propertyInfo, out Attributes.NameAttribute nameAttr)
                                     ? nameAttr.Name
                                     : propertyInfo.Name) + string.Format("[{0}]", i + 1);
                                 auditTrailEntryTypes.Add(new AuditTrailEntryType
                                 {
                                     Operation = OperationEnum.Added,
-                                    AuditTrailText = name + " added (" + (formatAndAddUnit ?? string.Empty) + ")",
+                                    AuditTrailText = name + " added (" + (valueText ?? string.Empty) + ")",
                                 });
                             }
                             else if (values.Length > values2.Length && i > values2.Length - 1)
                             {
-                                string formatAndAddUnit = FormatAndAddUnit(propertyInfo, subObj1, i);
+                                string valueText = FormatAndAddUnit(propertyInfo, subObj1, i);
                                 string name = namePrefix + (Attributes.AttributeHelper.GetCustomAttribute<PropertyInfo, Attributes.NameAttribute>(propertyInfo, out Attributes.NameAttribute nameAttr)
                                                   ? nameAttr.Name
                                                   : propertyInfo.Name) + string.Format("[{0}]", i + 1);
                                 auditTrailEntryTypes.Add(new AuditTrailEntryType
                                 {
                                     Operation = OperationEnum.Deleted,
-                                    AuditTrailText = name + " removed (" + (formatAndAddUnit ?? string.Empty) + ")",
+                                    AuditTrailText = name + " removed (" + (valueText ?? string.Empty) + ")",
                                 });
                             }
                             else
@@ -297,8 +297,8 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                 }
                                 if (isChanged)
                                 {
-                                    string time1 = FormatAndAddUnit(propertyInfo, subObj1, i);
-                                    string time2 = FormatAndAddUnit(propertyInfo, subObj2, i);
+                                    string v1Text = FormatAndAddUnit(propertyInfo, subObj1, i);
+                                    string v2Text = FormatAndAddUnit(propertyInfo, subObj2, i);
                                     string name = namePrefix + (Attributes.AttributeHelper.GetCustomAttribute<PropertyInfo, Attributes.NameAttribute>(propertyInfo, out Attributes.NameAttribute nameAttr)
                                                       ? nameAttr.Name
                                                       : propertyInfo.Name) + (values.Length > 1 || values2.Length > 1 ? string.Format("[{0}]", i + 1) : "");
@@ -306,7 +306,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                     auditTrailEntryTypes.Add(new AuditTrailEntryType
                                     {
                                         Operation = OperationEnum.Changed,
-                                        AuditTrailText = name + " changed from " + (time1 ?? string.Empty) + " to " + (time2 ?? string.Empty),
+                                        AuditTrailText = name + " changed from " + (v1Text ?? string.Empty) + " to " + (v2Text ?? string.Empty),
                                     });
                                 }
                             }
@@ -342,8 +342,8 @@ namespace Welravex.RCNet.DecadeElite.Helper
                         }
                         if (isChanged)
                         {
-                            string v1FAF = FormatAndAddUnit(propertyInfo, subObj1);
-                            string v2FAF = FormatAndAddUnit(propertyInfo, subObj2);
+                            string v1Text = FormatAndAddUnit(propertyInfo, subObj1);
+                            string v2Text = FormatAndAddUnit(propertyInfo, subObj2);
                             string name = (Attributes.AttributeHelper.GetCustomAttribute<PropertyInfo, Attributes.NameAttribute>(propertyInfo, out Attributes.NameAttribute nameAttr) ? nameAttr.Name : propertyInfo.Name);
                             AuditTrailEntryType auditTrailEntryType;
                             // For OvenTemperature, the int value 14 is shown as "Off" instead of
@@ -357,7 +357,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                         int t = (int)v1;
                                         if (t == 14)
                                         {
-                                            v1FAF = "Off";
+                                            v1Text = "Off";
                                         }
                                     }
                                     if (v2 is int)
@@ -365,12 +365,12 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                         int t = (int)v2;
                                         if (t == 14)
                                         {
-                                            v2FAF = "Off";
+                                            v2Text = "Off";
                                         }
                                     }
                                 }
                             }
-                            auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Changed, AuditTrailText = namePrefix + name + " changed from " + (v1FAF ?? string.Empty) + " to " + (v2FAF ?? string.Empty) };
+                            auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Changed, AuditTrailText = namePrefix + name + " changed from " + (v1Text ?? string.Empty) + " to " + (v2Text ?? string.Empty) };
                             auditTrailEntryTypes.Add(auditTrailEntryType);
                         }
                     }
