@@ -40,7 +40,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
             // Recursive starts with obj1.GetType() and reads the same properties from obj2, so
             // at least obj1 must be non-null here.
             auditTrailEntryTypes.AuditTrailEntryType = Recursive<T, T>(obj1, obj2);
-            string auditTrailXml = string.Empty;
+            string auditTrailXml;
             SerializableHelper.GetXml<ArrayOfAuditTrailEntryType>(auditTrailEntryTypes, out auditTrailXml);
             return auditTrailXml;            
         }
@@ -239,13 +239,11 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                 string cellPrefix = propertyInfo.PropertyType.Name.Contains("CellDataObject") ? $"Cell {i + 1} " : "";
                                 if (values.Length <= i)
                                 {
-                                    AuditTrailEntryType auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Added, AuditTrailText = string.Format(CultureInfo.InvariantCulture, cellPrefix + namePrefix + propertyInfo.Name) };
-                                    auditTrailEntryTypes.Add(auditTrailEntryType);
+                                    auditTrailEntryTypes.Add(new AuditTrailEntryType { Operation = OperationEnum.Added, AuditTrailText = string.Format(CultureInfo.InvariantCulture, cellPrefix + namePrefix + propertyInfo.Name) });
                                 }
                                 else if (values2.Length <= i)
                                 {
-                                    AuditTrailEntryType auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Deleted, AuditTrailText = string.Format(CultureInfo.InvariantCulture, cellPrefix + namePrefix + propertyInfo.Name) };
-                                    auditTrailEntryTypes.Add(auditTrailEntryType);
+                                    auditTrailEntryTypes.Add(new AuditTrailEntryType { Operation = OperationEnum.Deleted, AuditTrailText = string.Format(CultureInfo.InvariantCulture, cellPrefix + namePrefix + propertyInfo.Name) });
                                 }
                                 else
                                 {
@@ -345,7 +343,6 @@ namespace Welravex.RCNet.DecadeElite.Helper
                             string v1Text = FormatAndAddUnit(propertyInfo, subObj1);
                             string v2Text = FormatAndAddUnit(propertyInfo, subObj2);
                             string name = (Attributes.AttributeHelper.GetCustomAttribute<PropertyInfo, Attributes.NameAttribute>(propertyInfo, out Attributes.NameAttribute nameAttr) ? nameAttr.Name : propertyInfo.Name);
-                            AuditTrailEntryType auditTrailEntryType;
                             // For OvenTemperature, the int value 14 is shown as "Off" instead of
                             // the formatted number.
                             if (propertyInfo.Name == "OvenTemperature")
@@ -354,24 +351,21 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                 {
                                     if (v1 is int)
                                     {
-                                        int t = (int)v1;
-                                        if (t == 14)
+                                        if ((int)v1 == 14)
                                         {
                                             v1Text = "Off";
                                         }
                                     }
                                     if (v2 is int)
                                     {
-                                        int t = (int)v2;
-                                        if (t == 14)
+                                        if ((int)v2 == 14)
                                         {
                                             v2Text = "Off";
                                         }
                                     }
                                 }
                             }
-                            auditTrailEntryType = new AuditTrailEntryType { Operation = OperationEnum.Changed, AuditTrailText = namePrefix + name + " changed from " + (v1Text ?? string.Empty) + " to " + (v2Text ?? string.Empty) };
-                            auditTrailEntryTypes.Add(auditTrailEntryType);
+                            auditTrailEntryTypes.Add(new AuditTrailEntryType { Operation = OperationEnum.Changed, AuditTrailText = namePrefix + name + " changed from " + (v1Text ?? string.Empty) + " to " + (v2Text ?? string.Empty) });
                         }
                     }
                 }
