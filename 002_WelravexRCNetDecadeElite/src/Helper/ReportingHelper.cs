@@ -61,9 +61,9 @@ namespace Welravex.RCNet.DecadeElite.Helper
             variableNames.Add(new ReplacementStrings("Sensor E Cell", "E Cell"));
             variableNames.Add(new ReplacementStrings("Sensor autozero", "Autozero"));
             variableNames.Add(new ReplacementStrings("Sensor output", "Output"));
-            foreach (ReplacementStrings obj in variableNames)
+            foreach (ReplacementStrings replacement in variableNames)
             {
-                reportXml = reportXml.Replace(obj.OldValue, obj.NewValue);
+                reportXml = reportXml.Replace(replacement.OldValue, replacement.NewValue);
             }
             #endregion
 
@@ -259,7 +259,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
                     }
                     else
                     {
-                        bool dontPrintUnit = false;
+                        bool omitFromReport = false;
                         if (methodInfo != null)
                         {
                             switch (propertyInfo.Name)
@@ -268,39 +268,39 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                 case "ControlDurationMin":
                                     // OvenTemperature 14 is treated as meaning no oven, and then
                                     // these oven values are left out of the report.
-                                    dontPrintUnit = methodInfo.OvenTemperature == 14 || !methodInfo.UseTemperatureControl;
+                                    omitFromReport = methodInfo.OvenTemperature == 14 || !methodInfo.UseTemperatureControl;
                                     break;
                                 case "TemperatureDifference":
-                                    dontPrintUnit = methodInfo.OvenTemperature == 14 || !methodInfo.UseTemperatureControl;
+                                    omitFromReport = methodInfo.OvenTemperature == 14 || !methodInfo.UseTemperatureControl;
                                     break;
 
                                 case "PostTimeMin":
-                                    dontPrintUnit = !methodInfo.UsePostTime;
+                                    omitFromReport = !methodInfo.UsePostTime;
                                     break;
                                 case "RunTimeMin":
-                                    dontPrintUnit = methodInfo.RunTimeAsPumpInjector;
+                                    omitFromReport = methodInfo.RunTimeAsPumpInjector;
                                     break;
                                 case "OvenTemperature":
-                                    dontPrintUnit = methodInfo.OvenTemperature == 14;
+                                    omitFromReport = methodInfo.OvenTemperature == 14;
                                     // Adds a derived "Use Oven" row; OvenTemperature itself is
                                     // shown only when this says Yes.
                                     ParameterType tempControlled = new ParameterType { Unit = string.Empty, Name="Use Oven", ID=parentSectionID + "_UseOven" };
-                                    tempControlled.Value = dontPrintUnit ? "No" : "Yes";
+                                    tempControlled.Value = omitFromReport ? "No" : "Yes";
                                     generalParameters.Add(tempControlled);
 
                                     break;
                                 case "UseTemperatureControl":
-                                    dontPrintUnit = methodInfo.OvenTemperature == 14;
+                                    omitFromReport = methodInfo.OvenTemperature == 14;
                                     break;
                             }
                         }
                         else if (methodCellInfo != null && propertyInfo.Name == "Filter")
                         {
                             // Filter "0" leaves the filter row out of the report.
-                            dontPrintUnit = (methodCellInfo.Filter == "0");
+                            omitFromReport = (methodCellInfo.Filter == "0");
                         }
 
-                        if (!dontPrintUnit)
+                        if (!omitFromReport)
                         {
                             string value, unit;
 
@@ -358,42 +358,42 @@ namespace Welravex.RCNet.DecadeElite.Helper
         {
             //-----------------------------------
             object[] unitAttributes = propertyInfo.GetCustomAttributes(typeof(UnitAttribute), true);
-            IComparable tmp = subObject == null
+            IComparable value = subObject == null
                               ? null
                               : propertyInfo.GetValue(subObject, null) as IComparable;
-            var tmpStr = tmp as string;
+            var text = value as string;
               
               // String values get their "." and "," both swapped for the current decimal
               // separator, so a thousands separator is turned into one as well.
-              if (tmpStr != null)
-                tmp = tmpStr.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).
+              if (text != null)
+                value = text.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).
                   Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
             string[] strings = Convert.ToString(propertyInfo.GetValue(subObject, null), CultureInfo.InvariantCulture)?.Split(' ');
             string unit = unitAttributes.Length > 0
                           ? ((UnitAttribute)unitAttributes[0]).Unit
                           : (strings != null && strings.Length > 1 ? strings[1] : string.Empty);
-            return tmp is double ? string.Format("{0:F2} {1}", tmp, unit) : string.Format("{0} {1}", tmp, unit);
+            return value is double ? string.Format("{0:F2} {1}", value, unit) : string.Format("{0} {1}", value, unit);
         }
 
         private static string FormatAndAddUnit<TSubT>(System.Reflection.PropertyInfo propertyInfo, TSubT subObject, int index)
         {
             object[] unitAttributes = propertyInfo.GetCustomAttributes(typeof(UnitAttribute), true);
 
-            Array tmpA = (Array)propertyInfo.GetValue(subObject, null);
+            Array values = (Array)propertyInfo.GetValue(subObject, null);
             // subObject is read before the null check, so a null subObject is not handled here.
-            IComparable tmp = subObject == null ? null : tmpA.GetValue(index) as IComparable;
-            var tmpStr = tmp as string;
+            IComparable value = subObject == null ? null : values.GetValue(index) as IComparable;
+            var text = value as string;
 
             // check decimal separator
-            if (tmpStr != null)
-                tmp = tmpStr.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).
+            if (text != null)
+                value = text.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).
                   Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
             string unit = unitAttributes.Length > 0
                 ? ((UnitAttribute)unitAttributes[0]).Unit
                 : string.Empty;
-            return tmp is double ? string.Format("{0:F2} {1}", tmp, unit) : string.Format("{0} {1}", tmp, unit);
+            return value is double ? string.Format("{0:F2} {1}", value, unit) : string.Format("{0} {1}", value, unit);
         }
         /// <summary>
         /// Both "." and "," become the current decimal separator, for example "1.5" gives "1,5"
