@@ -85,8 +85,8 @@ namespace Welravex.RCNet.DecadeElite.Helper
             // TryParse alone would also accept shortened forms such as "10.1", so the regex first
             // demands all four parts.
             if (!ip_addr_rx.IsMatch(tcpipAddress)) return false;
-            IPAddress temp;
-            return IPAddress.TryParse(tcpipAddress, out temp);
+            IPAddress address;
+            return IPAddress.TryParse(tcpipAddress, out address);
         }
 
         #endregion
