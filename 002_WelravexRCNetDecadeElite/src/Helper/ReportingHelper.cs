@@ -317,7 +317,7 @@ namespace Welravex.RCNet.DecadeElite.Helper
                                 // value "20" and unit "mV" unless a Unit attribute overrides the
                                 // unit.
                                 string[] strings = Convert.ToString(propertyInfo.GetValue(objectToReport, null), CultureInfo.InvariantCulture).Split(' ');
-                                value = Convert.ToString(strings[0], CultureInfo.CurrentCulture);
+                                value = strings[0];
                                 unit = unitAttributes.Length > 0 ? ((UnitAttribute)unitAttributes[0]).Unit : (strings.Length > 1 ? strings[1] : string.Empty);
                             }
 
