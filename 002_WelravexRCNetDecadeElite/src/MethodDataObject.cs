@@ -56,7 +56,7 @@ namespace Welravex.RCNet.DecadeElite
             RunTimeAsPumpInjector = false;
             UsePostTime = false;
             PostTime = 60;
-            VersionNumber = 1;
+            VersionNumber = VERSIONNUMBER;
             UseExternControl = false;
             UseTemperatureControl = true;
             TemperatureDifference = 1;
