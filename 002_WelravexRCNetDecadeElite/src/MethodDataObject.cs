@@ -96,14 +96,14 @@ namespace Welravex.RCNet.DecadeElite
             propertyInfos = new Dictionary<string, PropertyInfo>();
             PropertyInfo[] publicPropertyInfos = typeof(MethodDataObject).GetPublicInstProperties();
             PropertyInfo[] cellPropertyInfos = typeof(MethodDataObject.CellDataObject).GetPublicInstProperties();
-            foreach (PropertyInfo ci in publicPropertyInfos)
+            foreach (PropertyInfo propertyInfo in publicPropertyInfos)
             {
-                propertyInfos.Add(ci.Name, ci);
+                propertyInfos.Add(propertyInfo.Name, propertyInfo);
             }
 
-            foreach (PropertyInfo ci in cellPropertyInfos)
+            foreach (PropertyInfo propertyInfo in cellPropertyInfos)
             {
-                propertyInfos.Add(ci.Name, ci);
+                propertyInfos.Add(propertyInfo.Name, propertyInfo);
             }
         }
 
@@ -161,12 +161,12 @@ namespace Welravex.RCNet.DecadeElite
                 hasPossibleValues = AttributeHelper.GetCustomAttribute<PropertyInfo, PossibleValuesAttribute>(pi, out pva);
                 if (hasPossibleValues)
                 {
-                    List<T> tmp = new List<T>();
+                    List<T> values = new List<T>();
                     foreach (var v in pva.PossibleValues)
                     {
-                        tmp.Add((T)v);
+                        values.Add((T)v);
                     }
-                    possibleValues = tmp.ToArray();
+                    possibleValues = values.ToArray();
                 }
             }
             return hasPossibleValues;
