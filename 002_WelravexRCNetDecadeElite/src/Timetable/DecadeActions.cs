@@ -59,7 +59,7 @@ namespace Welravex.RCNet.DecadeElite.Timetable
             actionProperties.Add(new ActionProperties(sensorOffset, "Sensor offset", ActionProperties.EValueType.ChoiceValue, offsets, "%"));
             // E cell is a free float checked against the Range. Its default becomes the range
             // minimum, -2.5.
-            actionProperties.Add(new ActionProperties(sensorECell, "Sensor E Cell", ActionProperties.EValueType.FloatValue, new Range(-2.5, 2.5), "V") { DecimalDigits = 2 });
+            actionProperties.Add(new ActionProperties(sensorECell, "Sensor E Cell", ActionProperties.EValueType.FloatValue, new Range(CellDataObject.MINPOTENTIAL, CellDataObject.MAXPOTENTIAL), "V") { DecimalDigits = 2 });
             actionProperties.Add(new ActionProperties(valvePosition, "Valve position", ActionProperties.EValueType.ChoiceValue, listValvePosition));
             actionProperties.Add(new ActionProperties(sensorAutozero, "Sensor autozero"));
             actionProperties.Add(new ActionProperties(sensorOutputAux1, "Sensor output aux 1", ActionProperties.EValueType.ChoiceValue, listDigOutputs));
@@ -79,8 +79,8 @@ namespace Welravex.RCNet.DecadeElite.Timetable
         public static ActionProperties[] GetDecadeDCActions(bool hasValve = true, bool isCell1 = true, bool isRoxy = false)
         {
             var ranges = isRoxy ? CellDataObject.ROXYDCRanges.ToList() : CellDataObject.DCRanges.ToList();
-            double minEcell = isRoxy ? -4.9 : -2.5;
-            double maxEcell = isRoxy ? 4.9 : 2.5;
+            double minEcell = isRoxy ? CellDataObject.ROXYMINPOTENTIAL : CellDataObject.MINPOTENTIAL;
+            double maxEcell = isRoxy ? CellDataObject.ROXYMAXPOTENTIAL : CellDataObject.MAXPOTENTIAL;
             var filters = CellDataObject.Filters.Select(filter => filter.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) + " Hz").ToList();
 
             var offsets = CellDataObject.Offsets.Select(offset => offset + " %").ToList();
