@@ -164,7 +164,7 @@ namespace Welravex.RCNet.DecadeElite.Timetable
                 case sensorOutputAux4:
                 case sensorOutputRelay1:
                 case sensorOutputRelay2:
-                    return actionValue.ToString() == "Active" ? true : false;
+                    return actionValue.ToString() == "Active";
                 
             }
             // Range, filter, offset, autozero and unknown IDs pass through as strings. A null
