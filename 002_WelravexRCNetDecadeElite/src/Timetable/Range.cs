@@ -30,10 +30,10 @@ namespace Welravex.RCNet.DecadeElite.Timetable
 			return ((x >= Minimum) && (x <= Maximum));
 		} /// IsInside
 
-		public Range(double mi, double ma)
+		public Range(double minimum, double maximum)
 		{
-			Minimum = mi;
-			Maximum = ma;
+			Minimum = minimum;
+			Maximum = maximum;
 		} /// Range.Range
     } /// Range
 }
