@@ -402,25 +402,25 @@ namespace Welravex.RCNet.DecadeElite.Timetable
 		/// <param name="cell">cell to set</param>
 		private void SetCellType(TimeTableHelper te, DataGridViewCell cell)
 		{
-			FlexibleControlCell cellValue = cell as FlexibleControlCell;
+			FlexibleControlCell flexibleCell = cell as FlexibleControlCell;
 			// Only cells built from the FlexibleControlCell template are adjusted.
-			if (cellValue == null) return;
+			if (flexibleCell == null) return;
 
 			ActionProperties action = FindActionByGuiName(te.Action);
 			switch (action.ValueType)
 			{
 				case ActionProperties.EValueType.NoValue:
 					cell.ReadOnly = true;
-					cellValue.CellType = FlexibleControlCell.ECellType.Other;
+					flexibleCell.CellType = FlexibleControlCell.ECellType.Other;
 					break;
 				case ActionProperties.EValueType.ChoiceValue:
 				case ActionProperties.EValueType.IntChoiceValue:
 					cell.ReadOnly = false;
-					cellValue.CellType = FlexibleControlCell.ECellType.Combo;															
+					flexibleCell.CellType = FlexibleControlCell.ECellType.Combo;															
 					break;
 				default:
 					cell.ReadOnly = false;
-					cellValue.CellType = FlexibleControlCell.ECellType.Edit;					
+					flexibleCell.CellType = FlexibleControlCell.ECellType.Edit;					
 					break;
 			}
 		}
