@@ -340,9 +340,7 @@ namespace Welravex.RCNet.DecadeElite.Timetable
 			{
 				itemsDescription = string.Format("{0} entries", numOfItems);
 			}
-			string caption = "Time Table (" + itemsDescription + ")";
-			
-			labelTableHeader.Text = caption;			
+			labelTableHeader.Text = "Time Table (" + itemsDescription + ")";
 		}
 
 		/// <summary>
