@@ -529,9 +529,6 @@ namespace Welravex.RCNet.DecadeElite.Timetable
         private void OnEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
 			// Called when control is loaded into a cell			
-			int rowIndex = this.gridTimeTable.CurrentCell.RowIndex;
-			int columnIndex = this.gridTimeTable.CurrentCell.ColumnIndex;
-
             ComboBox combo = e.Control as ComboBox;
 			if ((combo != null) && (this.gridTimeTable.CurrentCell.ColumnIndex == valueColumnIndex))
 			{
