@@ -40,7 +40,7 @@ namespace Welravex.RCNet.DecadeElite {
 					|| (temperatureControlRadioButton.Checked != methodDataObject.UseTemperatureControl)  // temp control active
 					|| (temperatureDifferenceNumericUpDown.Value != System.Convert.ToDecimal(methodDataObject.TemperatureDifference)) // t/d
 					|| (posttimeNumericUpDown.Value != System.Convert.ToDecimal(methodDataObject.PostTime / 60.0)) // post time  
-                    || (temperatureActive && temperatureNumericUpDown.Value != (decimal)methodDataObject.OvenTemperature) // temperature 
+                    || (temperatureActive && temperatureNumericUpDown.Value != methodDataObject.OvenTemperature) // temperature 
 					|| (!temperatureActive && System.Convert.ToDecimal(methodDataObject.OvenTemperature) != 14m) // temperature 
 					|| (valveLoadRadioButton.Checked != (methodDataObject.ValvePosition == "Load")) // valve position
 					|| (methodDataObject.Relays[0] != ckblRelays.GetItemChecked(0)) // relay 0
@@ -688,7 +688,7 @@ namespace Welravex.RCNet.DecadeElite {
 			
 			// DC and Pulse keep separate polarity, offset and filter fields, but both share Range.
 			// When the filter is disabled, Filter is stored as "0". Any other mode string throws.
-			switch((string)methodDataObject.CellObjects[cellIndex].Mode) {
+			switch(methodDataObject.CellObjects[cellIndex].Mode) {
 				case "DC":
 					methodDataObject.CellObjects[cellIndex].Polarity = polarity;
 					methodDataObject.CellObjects[cellIndex].OffsetIndex = offsetComboBox.SelectedIndex;
@@ -751,7 +751,7 @@ namespace Welravex.RCNet.DecadeElite {
 			t4NumericUpDown.Value = (decimal)methodDataObject.CellObjects[cellIndex].PulseTimes[3];
 			t5NumericUpDown.Value = (decimal)methodDataObject.CellObjects[cellIndex].PulseTimes[4];
 			// The rate is taken from the stored times and not from the controls. A zero total shows "-".
-			pulseRateValueLabel.Text = methodDataObject.CellObjects[cellIndex].PulseTimes.Sum() == 0 ? "-" : string.Format("{0:0.00}", 1 / (double)methodDataObject.CellObjects[cellIndex].PulseTimes.Sum());
+			pulseRateValueLabel.Text = methodDataObject.CellObjects[cellIndex].PulseTimes.Sum() == 0 ? "-" : string.Format("{0:0.00}", 1 / methodDataObject.CellObjects[cellIndex].PulseTimes.Sum());
 			
 			// The sample time list is rebuilt first, and the cell's value is then selected by its
 			// exact text.
@@ -790,12 +790,12 @@ namespace Welravex.RCNet.DecadeElite {
 				// OnModeChanged is unhooked so that selecting the cell's mode does not count as a
 				// user mode change.
 				modeComboBox.SelectedValueChanged -= OnModeChanged;
-				modeComboBox.SelectedIndex = modeComboBox.FindStringExact((string)methodDataObject.CellObjects[cellIndex].Mode);
+				modeComboBox.SelectedIndex = modeComboBox.FindStringExact(methodDataObject.CellObjects[cellIndex].Mode);
 				SetModeVisible(modeComboBox.SelectedItem.ToString());
 				modeComboBox.SelectedValueChanged += OnModeChanged;
 				UpdateModeRelatedItems();
 			
-                switch ((string)methodDataObject.CellObjects[cellIndex].Mode)
+                switch (methodDataObject.CellObjects[cellIndex].Mode)
                 {
 					case "DC":
 						// Only the active mode's editor receives the cell's time table. The other
@@ -830,7 +830,7 @@ namespace Welravex.RCNet.DecadeElite {
 
             }
 			else {
-				modeComboBox.SelectedIndex = modeComboBox.FindStringExact((string)methodDataObject.CellObjects[cellIndex].Mode);
+				modeComboBox.SelectedIndex = modeComboBox.FindStringExact(methodDataObject.CellObjects[cellIndex].Mode);
 			}
 		}
 

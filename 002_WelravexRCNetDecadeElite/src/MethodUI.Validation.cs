@@ -446,7 +446,7 @@ namespace Welravex.RCNet.DecadeElite
         {
             filter = filter.Replace(",", ".");
             dcRateComboBox.Enabled = filterOn && filter.ToLower() == "raw";
-            dcRateComboBox.SelectedItem = filterOn ? GetMatchingDCRate(filter).ToString() : "10";
+            dcRateComboBox.SelectedItem = filterOn ? GetMatchingDCRate(filter) : "10";
         }
 
         /// <summary>
