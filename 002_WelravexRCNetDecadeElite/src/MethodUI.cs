@@ -417,11 +417,11 @@ namespace Welravex.RCNet.DecadeElite
         }
 
         //Setting visibility of outputs group box and valve group box
-        if (configDataObject.ShowOutpus == false)
+        if (!configDataObject.ShowOutpus)
         {
           this.panelDisplayOptions.ColumnStyles[0].SizeType = SizeType.AutoSize;
         }
-        else if (configDataObject.ShowValve == false)
+        else if (!configDataObject.ShowValve)
         {
           this.panelDisplayOptions.ColumnStyles[1].SizeType = SizeType.AutoSize;
         }
@@ -466,7 +466,7 @@ namespace Welravex.RCNet.DecadeElite
 
       //Oven
       int ovTemp = Convert.ToInt32(this.temperatureNumericUpDown.Value);
-      if (this.temperatureActiveCheckBox.Checked == false)
+      if (!this.temperatureActiveCheckBox.Checked)
       {
         // With the oven unchecked, the value 14 is stored. SetMethodSettings treats any value of
         // 14 or below as "off", so the two methods must use the same value.
@@ -490,7 +490,7 @@ namespace Welravex.RCNet.DecadeElite
       this.methodDataObject.ControlDuration = Convert.ToDouble(this.temperatureDurationControlNumericUpDown.Value) * 60;  //time specified in method UI in minutes, but hold by MethodDataObject in sec
 
       //Valve Controls
-      if (valveLoadRadioButton.Checked == true)
+      if (valveLoadRadioButton.Checked)
       {
         methodDataObject.ValvePosition = "Load";
       }
@@ -603,7 +603,7 @@ namespace Welravex.RCNet.DecadeElite
           this.temperatureActiveCheckBox.Checked = false;
         }
 
-        if (this.methodDataObject.RunTimeAsPumpInjector == true)
+        if (this.methodDataObject.RunTimeAsPumpInjector)
         {
           this.stoptimeAsPumpInjectorRadioButton.Checked = true;
         }
@@ -616,7 +616,7 @@ namespace Welravex.RCNet.DecadeElite
         // the control's Minimum and Maximum.
         this.stoptimeNumericUpDown.Value = Convert.ToDecimal(this.methodDataObject.RunTime / 60);   //Readback time specified in hold by MethodDataObject in sec which needs to be conveted to min
 
-        if (this.methodDataObject.UsePostTime == true)
+        if (this.methodDataObject.UsePostTime)
         {
           this.posttimeRadioButton.Checked = true;
         }
@@ -627,7 +627,7 @@ namespace Welravex.RCNet.DecadeElite
 
         this.posttimeNumericUpDown.Value = Convert.ToDecimal(this.methodDataObject.PostTime / 60);   //Readback time specified in hold by MethodDataObject in sec which needs to be conveted to min
 
-        if (this.methodDataObject.UseTemperatureControl == true)
+        if (this.methodDataObject.UseTemperatureControl)
         {
           this.temperatureControlRadioButton.Checked = true;
         }
