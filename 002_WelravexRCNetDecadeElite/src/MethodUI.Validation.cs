@@ -76,13 +76,13 @@ namespace Welravex.RCNet.DecadeElite
             double minPotential;
             if (configDataObject.IsROXY)
             {
-                minPotential = -4.9;
-                maxPotential = 4.9;
+                minPotential = MethodDataObject.CellDataObject.ROXYMINPOTENTIAL;
+                maxPotential = MethodDataObject.CellDataObject.ROXYMAXPOTENTIAL;
             }
             else
             {
-                minPotential = -2.5;
-                maxPotential = 2.5;
+                minPotential = MethodDataObject.CellDataObject.MINPOTENTIAL;
+                maxPotential = MethodDataObject.CellDataObject.MAXPOTENTIAL;
             }
             DecadeLogger.Info(string.Format("maxPotential={0}", maxPotential));
             switch (modeComboBox.SelectedItem as string)
@@ -155,8 +155,8 @@ namespace Welravex.RCNet.DecadeElite
        				        MessageBox.Show(this, string.Format("The potential of cell {0} is out of range. Valid range is {1} to {2} V", selectedCellComboBox.SelectedIndex + 1, minPotential, maxPotential));
 					        return false;
                         }
-                        double pulseTimeMin = 0;
-                        double pulseTimeMax = 2;
+                        double pulseTimeMin = MethodDataObject.CellDataObject.MINPULSETIME;
+                        double pulseTimeMax = MethodDataObject.CellDataObject.MAXPULSETIME;
                         if (t1NumericUpDown.Value > (decimal)pulseTimeMax || t1NumericUpDown.Value < (decimal)pulseTimeMin
                          || t2NumericUpDown.Value > (decimal)pulseTimeMax || t2NumericUpDown.Value < (decimal)pulseTimeMin
                          || t3NumericUpDown.Value > (decimal)pulseTimeMax || t3NumericUpDown.Value < (decimal)pulseTimeMin

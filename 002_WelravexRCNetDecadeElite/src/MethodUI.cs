@@ -267,22 +267,22 @@ namespace Welravex.RCNet.DecadeElite
       chartArea.AxisY.Title = "E[V]";
       chartArea.AxisY.TextOrientation = TextOrientation.Horizontal;
 
-      double minPotential = -2.5;
-      double maxPotential =  2.5;
+      double minPotential = MethodDataObject.CellDataObject.MINPOTENTIAL;
+      double maxPotential = MethodDataObject.CellDataObject.MAXPOTENTIAL;
 
       // The potential range depends on the instrument type: ±4.9 V when IsROXY is set, ±2.5 V
       // otherwise. The same limits are applied to the chart axis and to all potential inputs.
       if (configDataObject.IsROXY)
       {
-        minPotential = -4.9;
-        maxPotential = 4.9;
-        chartArea.AxisY.Maximum = 4.9;
-        chartArea.AxisY.Minimum = -4.9;
+        minPotential = MethodDataObject.CellDataObject.ROXYMINPOTENTIAL;
+        maxPotential = MethodDataObject.CellDataObject.ROXYMAXPOTENTIAL;
+        chartArea.AxisY.Maximum = MethodDataObject.CellDataObject.ROXYMAXPOTENTIAL;
+        chartArea.AxisY.Minimum = MethodDataObject.CellDataObject.ROXYMINPOTENTIAL;
       }
       else
       {
-        chartArea.AxisY.Maximum = 2.5;
-        chartArea.AxisY.Minimum = -2.5;
+        chartArea.AxisY.Maximum = MethodDataObject.CellDataObject.MAXPOTENTIAL;
+        chartArea.AxisY.Minimum = MethodDataObject.CellDataObject.MINPOTENTIAL;
       }
 
       DecadeLogger.Info(string.Format("maxPotential={0}", maxPotential));
