@@ -275,7 +275,6 @@ namespace Welravex.RCNet.DecadeElite {
             {
                 if (pulseType2DataGrid.CurrentCell == null || pulseType2DataGrid.CurrentCell.Value == null)
                     return;
-                DataGridViewCell prevCell = null;
                 switch (pulseType2DataGrid.CurrentCell.ColumnIndex)
                 {
                     case 0:
@@ -322,13 +321,11 @@ namespace Welravex.RCNet.DecadeElite {
                         // run again for both at their new positions after the sort.
                         if (type2PulseEnd != -1 && type2PulseBegin != -1)
                         {
-                            prevCell = pulseType2DataGrid[2, type2PulseBegin];
-                            pulseType2DataGrid.CurrentCell = prevCell;
+                            pulseType2DataGrid.CurrentCell = pulseType2DataGrid[2, type2PulseBegin];
                             pulseType2DataGrid.BeginEdit(true);
                             pulseType2DataGrid.EndEdit();
                             pulseType2DataGrid.CurrentCell = null;
-                            prevCell = pulseType2DataGrid[2, type2PulseEnd];
-                            pulseType2DataGrid.CurrentCell = prevCell;
+                            pulseType2DataGrid.CurrentCell = pulseType2DataGrid[2, type2PulseEnd];
                             pulseType2DataGrid.BeginEdit(true);
                             pulseType2DataGrid.EndEdit();
                             pulseType2DataGrid.CurrentCell = null;
