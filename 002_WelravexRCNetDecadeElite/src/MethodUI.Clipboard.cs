@@ -28,8 +28,8 @@ namespace Welravex.RCNet.DecadeElite
 		/// </summary>
 		private void PasteFromClipboard(DataGridView targetDataGrid)
 		{
-			DataObject data = (DataObject)Clipboard.GetDataObject(); // get data from Clipboard
-			if (data != null && data.GetDataPresent(DataFormats.Text))
+			DataObject clipboardData = (DataObject)Clipboard.GetDataObject(); // get data from Clipboard
+			if (clipboardData != null && clipboardData.GetDataPresent(DataFormats.Text))
 			{
 				if (targetDataGrid.RowCount > 0)
 				{
@@ -38,7 +38,7 @@ namespace Welravex.RCNet.DecadeElite
 				}
 
 				string[] rows = System.Text.RegularExpressions.Regex.Split(
-					data.GetData(DataFormats.Text).ToString().TrimEnd("\r\n".ToCharArray()), // remove trailing line feeds
+					clipboardData.GetData(DataFormats.Text).ToString().TrimEnd("\r\n".ToCharArray()), // remove trailing line feeds
 					"\r\n"); // line feed code
 
 				int skipped = 0;
@@ -160,7 +160,7 @@ namespace Welravex.RCNet.DecadeElite
 		private void UpdateSeries(Series series)
 		{
 			double pulseTime = 0.0;
-			double duration = 0.0;
+			double potential = 0.0;
 			series.Points.Clear();
 			foreach (DataGridViewRow row in this.pulseType2DataGrid.Rows)
 			{
@@ -170,10 +170,10 @@ namespace Welravex.RCNet.DecadeElite
 					if (row.Index != (this.pulseType2DataGrid.RowCount - 1))
 					{
 						pulseTime = Convert.ToDouble(row.Cells[0].Value);
-						// For example, 500 ms plots as 0.5 s.
-						duration = (Convert.ToDouble(row.Cells[1].Value) / 1000.0);  // milli-second -> second
+						// For example, 500 mV plots as 0.5 V.
+						potential = (Convert.ToDouble(row.Cells[1].Value) / 1000.0);  // milli-volt -> volt
 
-						series.Points.Add(new DataPoint(pulseTime, duration));
+						series.Points.Add(new DataPoint(pulseTime, potential));
 					}
 				}
 			}

@@ -100,9 +100,9 @@ namespace Welravex.RCNet.DecadeElite {
 		/// </summary>
 		private void UpdatePulse2Rate() {
             if (pulseType2DataGrid.RowCount - 1 > 0) {
-                double v = Convert.ToDouble(pulseType2DataGrid.Rows[pulseType2DataGrid.RowCount - 2].Cells[0].Value);
-                if (v > 0)
-                    pulseRateValueLabel.Text = string.Format("{0:F2}", 1.0 / v * 1000.0);
+                double lastTime = Convert.ToDouble(pulseType2DataGrid.Rows[pulseType2DataGrid.RowCount - 2].Cells[0].Value);
+                if (lastTime > 0)
+                    pulseRateValueLabel.Text = string.Format("{0:F2}", 1.0 / lastTime * 1000.0);
 				else
 					pulseRateValueLabel.Text = "undefined";
             } else {
@@ -411,8 +411,8 @@ namespace Welravex.RCNet.DecadeElite {
                         errorText = "Pulse potential must not be empty";
                         break;
                     }
-                    double tmpvalue;
-                    if (!double.TryParse(e.FormattedValue.ToString(), out tmpvalue))
+                    double parsedTime;
+                    if (!double.TryParse(e.FormattedValue.ToString(), out parsedTime))
                     {
                         errorText = "Value must be an integer";
                         break;
@@ -429,8 +429,8 @@ namespace Welravex.RCNet.DecadeElite {
                         errorText = "Pulse time must not be empty";
                         break;
                     }
-                    double tmptimevalue;
-                    if (!double.TryParse(e.FormattedValue.ToString(), out tmptimevalue))
+                    double parsedPotential;
+                    if (!double.TryParse(e.FormattedValue.ToString(), out parsedPotential))
                     {
                         errorText = "Value must be an integer";
                         break;
@@ -836,8 +836,8 @@ namespace Welravex.RCNet.DecadeElite {
 		/// </summary>
 		internal bool IsInInArray<T>(T val, T[] array) 
         {
-			foreach(T i in array) {
-				if(i.Equals(val)) {
+			foreach(T item in array) {
+				if(item.Equals(val)) {
 					return true;
 				}
 			}

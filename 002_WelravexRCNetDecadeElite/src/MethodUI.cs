@@ -242,18 +242,18 @@ namespace Welravex.RCNet.DecadeElite
 
       // Series are found by their names, "Pulses" and "Sampling", so renaming one breaks any
       // lookup that uses that name.
-      Series SeriesPulse = new Series("Pulses");
-      SeriesPulse.ChartType = SeriesChartType.Line;
-      SeriesPulse.Color = Color.Blue;
+      Series series = new Series("Pulses");
+      series.ChartType = SeriesChartType.Line;
+      series.Color = Color.Blue;
 
-      pulse2Chart.Series.Add(SeriesPulse);
+      pulse2Chart.Series.Add(series);
 
-      SeriesPulse = new Series("Sampling");
-      SeriesPulse.ChartType = SeriesChartType.Line;
-      SeriesPulse.Color = Color.Red;
-      SeriesPulse.BorderWidth = 2;
+      series = new Series("Sampling");
+      series.ChartType = SeriesChartType.Line;
+      series.Color = Color.Red;
+      series.BorderWidth = 2;
 
-      pulse2Chart.Series.Add(SeriesPulse);
+      pulse2Chart.Series.Add(series);
     }
 
     /// <summary>
