@@ -834,7 +834,7 @@ namespace Welravex.RCNet.DecadeElite {
 		/// <summary>
 		/// The match uses Equals on each element against val.
 		/// </summary>
-		internal bool IsInInArray<T>(T val, T[] array) 
+		internal bool IsInArray<T>(T val, T[] array) 
         {
 			foreach(T item in array) {
 				if(item.Equals(val)) {

@@ -58,12 +58,12 @@ namespace Welravex.RCNet.DecadeElite
             }
             // Mode and offset are checked before the mode-specific checks, so these errors are
             // reported first.
-            if (MethodDataObject.GetPossibleValues<string>("Mode", ref possibleValues) && !IsInInArray((string)modeComboBox.SelectedItem, possibleValues))
+            if (MethodDataObject.GetPossibleValues<string>("Mode", ref possibleValues) && !IsInArray((string)modeComboBox.SelectedItem, possibleValues))
             {
                 MessageBox.Show(this, string.Format("The mode of cell {0} is out of range. Valid values are {1}", selectedCellComboBox.SelectedIndex + 1, string.Join(", ",possibleValues)));
 				return false;
             }
-            if (MethodDataObject.GetPossibleValues<string>("Offset", ref possibleValues) && !IsInInArray((string)offsetComboBox.SelectedItem, possibleValues))
+            if (MethodDataObject.GetPossibleValues<string>("Offset", ref possibleValues) && !IsInArray((string)offsetComboBox.SelectedItem, possibleValues))
 			{
                 MessageBox.Show(this, string.Format("The offset of cell {0} is out of range. Valid values are {1} (%)", selectedCellComboBox.SelectedIndex + 1, string.Join(", ",possibleValues)));
 				return false;
@@ -107,7 +107,7 @@ namespace Welravex.RCNet.DecadeElite
                     {
                         if (configDataObject.IsROXY)
                         {
-                            if (!IsInInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.ROXYDCRanges))
+                            if (!IsInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.ROXYDCRanges))
                             {
                                 MessageBox.Show(this, string.Format("The range of cell {0} is out of range. Valid values are {1}", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", MethodDataObject.CellDataObject.ROXYDCRanges)));
                                 return false;
@@ -115,14 +115,14 @@ namespace Welravex.RCNet.DecadeElite
                         }
                         else
                         {
-                            if (!IsInInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.DCRanges))
+                            if (!IsInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.DCRanges))
                             {
                                 MessageBox.Show(this, string.Format("The range of cell {0} is out of range. Valid values are {1}", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", MethodDataObject.CellDataObject.DCRanges)));
                                 return false;
                             }
                         }
                     }
-                    if (!IsInInArray((string)dcRateComboBox.SelectedItem, MethodDataObject.CellDataObject.DataRates))
+                    if (!IsInArray((string)dcRateComboBox.SelectedItem, MethodDataObject.CellDataObject.DataRates))
                     {
                         MessageBox.Show(this, string.Format("The DC rate of cell {0} is out of range. Valid values are {1} (Hz)", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", MethodDataObject.CellDataObject.DataRates)));
                         return false;
@@ -269,7 +269,7 @@ namespace Welravex.RCNet.DecadeElite
                     {
                         if (configDataObject.IsROXY)
                         {
-                            if (!IsInInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.ROXYPulseRanges))
+                            if (!IsInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.ROXYPulseRanges))
                             {
                                 MessageBox.Show(this, string.Format("The range of cell {0} is out of range. Valid values are {1}", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", MethodDataObject.CellDataObject.ROXYPulseRanges)));
                                 return false;
@@ -277,7 +277,7 @@ namespace Welravex.RCNet.DecadeElite
                         }
                         else
                         {
-                            if (!IsInInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.PulseRanges))
+                            if (!IsInArray((string)rangeComboBox.SelectedItem, MethodDataObject.CellDataObject.PulseRanges))
                             {
                                 MessageBox.Show(this, string.Format("The range of cell {0} is out of range. Valid values are {1}", selectedCellComboBox.SelectedIndex + 1, string.Join(", ", MethodDataObject.CellDataObject.PulseRanges)));
                                 return false;
