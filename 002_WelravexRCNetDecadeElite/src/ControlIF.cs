@@ -803,7 +803,7 @@ namespace Welravex.RCNet.DecadeElite
             DecadeLogger.Info("ControlIF." + MethodBase.GetCurrentMethod().Name + "()");
             if (!runStarted)
             {
-                StartRun((object)("ControlIF." + MethodBase.GetCurrentMethod().Name + "()"));
+                StartRun("ControlIF." + MethodBase.GetCurrentMethod().Name + "()");
             }
         }
 
@@ -987,7 +987,7 @@ namespace Welravex.RCNet.DecadeElite
                                         // The stabilisation message shows elapsed and total time
                                         // in minutes. For example, a ControlDuration of 300 is
                                         // shown as 5.
-                                        readinessReason = string.Format(Resources.Info_StabilisationChecking, 0, (double)methodDataObject.ControlDuration / 60);
+                                        readinessReason = string.Format(Resources.Info_StabilisationChecking, 0, methodDataObject.ControlDuration / 60);
                                     }
                                     else
                                     {
@@ -999,7 +999,7 @@ namespace Welravex.RCNet.DecadeElite
                                         }
                                         else
                                         {
-                                            readinessReason = string.Format(Resources.Info_StabilisationChecking, elapsedSecondsSinceTemperatureControlStart / 60, (double)methodDataObject.ControlDuration / 60);
+                                            readinessReason = string.Format(Resources.Info_StabilisationChecking, elapsedSecondsSinceTemperatureControlStart / 60, methodDataObject.ControlDuration / 60);
                                         }
                                     }
                                 }
@@ -1564,7 +1564,7 @@ namespace Welravex.RCNet.DecadeElite
             {
                 if (dElite.IsInjected())
                 {
-                    StartRun((object)("ControlIF." + MethodBase.GetCurrentMethod().Name + "()"));
+                    StartRun("ControlIF." + MethodBase.GetCurrentMethod().Name + "()");
                 }
             }
             catch (Exception e)
@@ -1976,7 +1976,7 @@ namespace Welravex.RCNet.DecadeElite
             {
                 if (!this.runStarted)
                 {
-                    StartRun((object)("ControlIF." + System.Reflection.MethodBase.GetCurrentMethod().Name + "()"));
+                    StartRun("ControlIF." + System.Reflection.MethodBase.GetCurrentMethod().Name + "()");
                 }
             }
             catch { }
@@ -3008,7 +3008,7 @@ namespace Welravex.RCNet.DecadeElite
                 {
                     // Assumes runStarted implies a data rate above zero; the division would be
                     // undefined at zero.
-                    dblElapsedSecs = (double)this.elapsedSamples[cellId - 1] / this.methodDataObject.CellObjects[cellId - 1].DataRate;
+                    dblElapsedSecs = this.elapsedSamples[cellId - 1] / this.methodDataObject.CellObjects[cellId - 1].DataRate;
                 }
             }
 
