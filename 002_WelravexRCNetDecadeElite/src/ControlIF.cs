@@ -845,7 +845,7 @@ namespace Welravex.RCNet.DecadeElite
                         this.statusDataObject.ovenTemperature = ovenTemperature;
 
                         index = Commands.Helper.GetStatusIndex("30", 0);
-                        this.statusDataObject.valveIsLoading = (results[index] == "+0") ? true : false;
+                        this.statusDataObject.valveIsLoading = (results[index] == "+0");
 
                         for (int c = 0; c < configDataObject.NumberOfCells; c++)
                         {
@@ -2313,7 +2313,7 @@ namespace Welravex.RCNet.DecadeElite
                                 // The sign carries the state: a positive num switches the cell on,
                                 // zero or negative switches it off. The absolute value selects the
                                 // cell.
-                                bool bstate = (num <= 0) ? false : true;
+                                bool bstate = num > 0;
                                 string state = (bstate) ? "ON" : "OFF";
 
                                 dElite.DoCellOnOff(Math.Abs(num), bstate);
