@@ -2200,14 +2200,14 @@ namespace Welravex.RCNet.DecadeElite
         {
             DecadeLogger.Info(string.Format("ControlIF.DoDirectControl()"));
 
-            string dirCntCmd = CommandBase.Deserialize(xmlDirectInfo);
+            string command = CommandBase.Deserialize(xmlDirectInfo);
             string logMessage = null; // al log message as in Resources.resx
             string driMessage = null; // al message sent to driver
-            int num = 0;
+            int commandValue = 0;
 
             try
             {
-                switch (dirCntCmd)
+                switch (command)
                 {
                     case DirectControlCmdStandBy:
                         if (dElite == null || !dElite.IsConnected)
@@ -2271,71 +2271,71 @@ namespace Welravex.RCNet.DecadeElite
 
                         break;
                     case DirectControlAutoZero:
-                        num = CommandSerializer<int>.Deserialize(xmlDirectInfo);
+                        commandValue = CommandSerializer<int>.Deserialize(xmlDirectInfo);
 
                         lock (DataObjectLock)
                         {
-                            // num - 1 <= NumberOfCells accepts 1 to NumberOfCells + 1. The last
+                            // commandValue - 1 <= NumberOfCells accepts 1 to NumberOfCells + 1. The last
                             // value means all cells, and values up to 0 also pass.
-                            if (num - 1 <= configDataObject.NumberOfCells)
+                            if (commandValue - 1 <= configDataObject.NumberOfCells)
                             {
-                                string cell = (num > configDataObject.NumberOfCells) ? "all cells" : string.Format("cell {0}", num);
+                                string cell = (commandValue > configDataObject.NumberOfCells) ? "all cells" : string.Format("cell {0}", commandValue);
 
-                                dElite.DoAutozero(num);
+                                dElite.DoAutozero(commandValue);
                                 logMessage = string.Format(Resources.Info_AutozeroSent, cell);
                                 driMessage = string.Format(CultureInfo.InvariantCulture, "Autozero has been sent to " + cell);
                             }
                         }
                         break;
                     case DirectControlMarker:
-                        num = CommandSerializer<int>.Deserialize(xmlDirectInfo);
+                        commandValue = CommandSerializer<int>.Deserialize(xmlDirectInfo);
 
                         lock (DataObjectLock)
                         {
-                            if (num - 1 <= configDataObject.NumberOfCells)
+                            if (commandValue - 1 <= configDataObject.NumberOfCells)
                             {
-                                string cell = (num > configDataObject.NumberOfCells) ? "all cells" : string.Format("cell {0}", num);
+                                string cell = (commandValue > configDataObject.NumberOfCells) ? "all cells" : string.Format("cell {0}", commandValue);
 
-                                dElite.DoMarker(num);
+                                dElite.DoMarker(commandValue);
                                 logMessage = string.Format(Resources.Info_MarkerSent, cell);
                                 driMessage = string.Format(CultureInfo.InvariantCulture, "Marker has been sent to " + cell);
                             }
                         }
                         break;
                     case DirectControlCellOnOff:
-                        num = CommandSerializer<int>.Deserialize(xmlDirectInfo);
+                        commandValue = CommandSerializer<int>.Deserialize(xmlDirectInfo);
 
                         lock (DataObjectLock)
                         {
-                            if (num - 1 <= configDataObject.NumberOfCells)
+                            if (commandValue - 1 <= configDataObject.NumberOfCells)
                             {
-                                string cell = (Math.Abs(num) > configDataObject.NumberOfCells) ? "All cells have" : string.Format("Cell {0} has", Math.Abs(num));
-                                // The sign carries the state: a positive num switches the cell on,
+                                string cell = (Math.Abs(commandValue) > configDataObject.NumberOfCells) ? "All cells have" : string.Format("Cell {0} has", Math.Abs(commandValue));
+                                // The sign carries the state: a positive commandValue switches the cell on,
                                 // zero or negative switches it off. The absolute value selects the
                                 // cell.
-                                bool bstate = num > 0;
-                                string state = (bstate) ? "ON" : "OFF";
+                                bool switchOn = commandValue > 0;
+                                string state = (switchOn) ? "ON" : "OFF";
 
-                                dElite.DoCellOnOff(Math.Abs(num), bstate);
+                                dElite.DoCellOnOff(Math.Abs(commandValue), switchOn);
                                 logMessage = string.Format(Resources.Info_CellOnOffSent, cell, state);
                                 driMessage = string.Format(CultureInfo.InvariantCulture, cell + " been switched " + state);
                             }
                         }
                         break;
                     case DirectControlValve:
-                        num = CommandSerializer<int>.Deserialize(xmlDirectInfo);
+                        commandValue = CommandSerializer<int>.Deserialize(xmlDirectInfo);
 
                         lock (DataObjectLock)
                         {
-                            dElite.DoValve(num);
-                            string position =  (num == 0) ? "Load" : "Inject";
+                            dElite.DoValve(commandValue);
+                            string position =  (commandValue == 0) ? "Load" : "Inject";
                             logMessage = string.Format(Resources.Info_ValveSent, position);
                             driMessage = string.Format(CultureInfo.InvariantCulture, "Electric valve has been set to " + position);
                         }
                         break;
 
                     default:
-                        throw new RCFatalException(string.Format("unknown direct control command '{0}'", dirCntCmd));
+                        throw new RCFatalException(string.Format("unknown direct control command '{0}'", command));
                 }
 
                 if(logMessage != null && driMessage != null) 
@@ -2346,8 +2346,8 @@ namespace Welravex.RCNet.DecadeElite
             }
             catch (Exception ex)
             {
-                RaiseLogError(LogCodeInfo, string.Format(Resources.Error_DirectControl, dirCntCmd), "Error during direct control." + "Could not execute the command [" + dirCntCmd + "]");
-                RaiseSetDeviceErrorState(EDeviceErrorStates.Error, "Error during direct control." + "Could not execute the command [" + dirCntCmd + "]");
+                RaiseLogError(LogCodeInfo, string.Format(Resources.Error_DirectControl, command), "Error during direct control." + "Could not execute the command [" + command + "]");
+                RaiseSetDeviceErrorState(EDeviceErrorStates.Error, "Error during direct control." + "Could not execute the command [" + command + "]");
                 basicStateInfos.Reset();
                 basicStateInfos.AddErrorInfo(ex.Message);
                 DecadeLogger.Error(string.Format("Exception in ControlIF.DoDirectControl: {0}", ex));
