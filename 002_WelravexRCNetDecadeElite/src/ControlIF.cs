@@ -877,10 +877,10 @@ namespace Welravex.RCNet.DecadeElite
                                     break;
                             }
 
-                            string tmpStr = results[index];
+                            string rangeField = results[index];
                             // Drops the first character of the range field. Further down, the last
                             // two characters are used as the unit.
-                            statusDataObject.rangeCellCurrent[c] = tmpStr.Substring(1, tmpStr.Length - 1);
+                            statusDataObject.rangeCellCurrent[c] = rangeField.Substring(1, rangeField.Length - 1);
 
                             index = Commands.Helper.GetStatusIndex("15", 0);
                             // Cell on/off is read from one device-wide field (cell index 0), so
@@ -1085,17 +1085,17 @@ namespace Welravex.RCNet.DecadeElite
 
                         foreach (string input in data)
                         {
-                            string[] arr = input.Split('_');
+                            string[] parts = input.Split('_');
                             
                             if (this.statusDataObject.cellStatus[cellIndex] != Resources.IC_Status_CalcIC)
                             {
                                 // The device sends '.' as the decimal point. It is swapped for the
                                 // current culture's separator before parsing.
-                                cellCurrent = Convert.ToDouble(arr[0].Trim().Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
+                                cellCurrent = Convert.ToDouble(parts[0].Trim().Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                             }
 
-                            int count = Convert.ToInt32(arr[1].Trim().Substring(0, 3));
-                            int c_3x3 = Convert.ToInt32(arr[1].Trim().Substring(3, 3));
+                            int count = Convert.ToInt32(parts[1].Trim().Substring(0, 3));
+                            int c_3x3 = Convert.ToInt32(parts[1].Trim().Substring(3, 3));
 
                             if (runStarted && (basicState.RunState == EDeviceRunStates.Run || basicState.RunState == EDeviceRunStates.Prepare))
                             {
@@ -1728,11 +1728,11 @@ namespace Welravex.RCNet.DecadeElite
                     ConfigProviderChanged();
                 }
 
-                for (int i2 = 0; i2 < statusDataObject.NumberOfCells; i2++)
+                for (int cellIndex = 0; cellIndex < statusDataObject.NumberOfCells; cellIndex++)
                 {
                     // Every cell is marked CalcIC until new status arrives. Meanwhile
                     // OnDataReceived repeats the last current.
-                    this.statusDataObject.cellStatus[i2] = Resources.IC_Status_CalcIC;
+                    this.statusDataObject.cellStatus[cellIndex] = Resources.IC_Status_CalcIC;
                 }
 
                 RaiseLogError(LogCodeInfo, Resources.Info_DeviceDownload, "Settings downloaded");
@@ -1993,9 +1993,9 @@ namespace Welravex.RCNet.DecadeElite
 
             if (this.timeTableProcessor != null)
             {
-                foreach (Processor prcs in this.timeTableProcessor)
+                foreach (Processor processor in this.timeTableProcessor)
                 {
-                    prcs?.Process();
+                    processor?.Process();
                 }
             }
         }
@@ -2551,20 +2551,20 @@ namespace Welravex.RCNet.DecadeElite
                             }
                         }
 
-                        int i2 = 0;
+                        int cellIndex = 0;
                         foreach (Channel chromChannel in this.chromTraceChannels)
                         {
-                            chromChannel.UpdateDataRate(methodDataObject.CellObjects[i2].DataRate);
-                            i2++;
+                            chromChannel.UpdateDataRate(methodDataObject.CellObjects[cellIndex].DataRate);
+                            cellIndex++;
                         }
 
-                        i2 = 0;
+                        cellIndex = 0;
                         foreach (Channel monitorChannel in this.monitorTraceChannels)
                         {
                             if (monitorChannel.TraceType == TraceBase.TraceDataType.ChromTrace)
                             {
-                                monitorChannel.UpdateDataRate(methodDataObject.CellObjects[i2].DataRate);
-                                i2++;
+                                monitorChannel.UpdateDataRate(methodDataObject.CellObjects[cellIndex].DataRate);
+                                cellIndex++;
                             }
                         }
                     }
@@ -2731,14 +2731,14 @@ namespace Welravex.RCNet.DecadeElite
         {
             while (true)
             {
-                bool bStop;
+                bool stop;
 
                 lock (ThreadStateUpdateLock)
                 {
-                    bStop = stopProcessRunStateThread;
+                    stop = stopProcessRunStateThread;
                 }
 
-                if (bStop)
+                if (stop)
                 {
                     break;
                 }
