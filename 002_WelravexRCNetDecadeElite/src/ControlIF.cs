@@ -188,14 +188,14 @@ namespace Welravex.RCNet.DecadeElite
         {
             get
             {
-                bool isConfigFile;
+                bool isRunTimeSet;
                 double deviceRunTimeInSeconds;
                 bool asPumpInjector;
                 double methodRunTimeInSeconds;
 
                 lock (DataObjectLock)
                 {
-                    isConfigFile = isDeviceRunTimeSet;
+                    isRunTimeSet = isDeviceRunTimeSet;
                     deviceRunTimeInSeconds = this.deviceRunTimeInSeconds;
                     asPumpInjector = methodDataObject.RunTimeAsPumpInjector;
                     methodRunTimeInSeconds = methodDataObject.RunTime;
@@ -203,7 +203,7 @@ namespace Welravex.RCNet.DecadeElite
 
                 double dblRunTime;
 
-                if (isConfigFile)
+                if (isRunTimeSet)
                 {
                     dblRunTime = deviceRunTimeInSeconds;
                 }
@@ -1459,13 +1459,13 @@ namespace Welravex.RCNet.DecadeElite
 
                         if (basicState.RunState == EDeviceRunStates.PostRun)
                         {
-                            double totalRunMilliSecs = 0;
-                            double elapsedPostRunMilliSecs = (DateTime.UtcNow - postRunStartTime).TotalMinutes;
+                            double totalRunMinutes = 0;
+                            double elapsedPostRunMinutes = (DateTime.UtcNow - postRunStartTime).TotalMinutes;
 
-                            double postTimeRunMilliSecs = totalRunMilliSecs - elapsedPostRunMilliSecs;
+                            double postTimeRunMinutes = totalRunMinutes - elapsedPostRunMinutes;
                             statusDataObject.usePostTime = methodDataObject.UsePostTime;
-                            statusDataObject.runTime = totalRunMilliSecs;
-                            statusDataObject.elapsedRuntime = postTimeRunMilliSecs;
+                            statusDataObject.runTime = totalRunMinutes;
+                            statusDataObject.elapsedRuntime = postTimeRunMinutes;
                         }
                         else
                         {
