@@ -1161,7 +1161,6 @@ namespace Welravex.RCNet.DecadeElite
         /// </summary>
         private void OnTimeTableAction(int index, string actionID, string actionValue, int cellId)
         {
-            string binaryString = string.Empty;
             int outputMask = -1;
 
             // The elapsed time is read before the action runs, so the log reflects the moment the
@@ -1236,8 +1235,7 @@ namespace Welravex.RCNet.DecadeElite
                     this.sensorBoardOutput.SetBit(outputMask, (bool)DecadeActions.DecadeTimetableInterpreter(actionID, actionValue, true));
                     result = dElite.DoSensorBoardOutput(cellId, this.sensorBoardOutput.bitMask);
                     // For example, a mask of 5 (Aux1 = 1 plus Relay1 = 4) is logged as 00000101.
-                    binaryString = Convert.ToString(this.sensorBoardOutput.bitMask, 2).PadLeft(8, '0');
-                    DecadeLogger.Debug(string.Format("Time table action >> Binary mask sent: {0}", binaryString));
+                    DecadeLogger.Debug(string.Format("Time table action >> Binary mask sent: {0}", Convert.ToString(this.sensorBoardOutput.bitMask, 2).PadLeft(8, '0')));
                 }
                 if (result)
                 {
@@ -1680,9 +1678,7 @@ namespace Welravex.RCNet.DecadeElite
                             }
                             else
                             {
-                                DElite.DeviceSettings.DeviceCellSettings.DevicePulse2Settings tempPulse2Settings = new DElite.DeviceSettings.DeviceCellSettings.DevicePulse2Settings(tempMethodDataObject.CellObjects[cellIndex].PulsePotentials2, tempMethodDataObject.CellObjects[cellIndex].PulseTimes2, tempMethodDataObject.CellObjects[cellIndex].SampleTimeBegin, tempMethodDataObject.CellObjects[cellIndex].SampleTimeEnd);
-
-                                dElite.deviceSettings.cellSettings[cellIndex].Actual_Pulse2Settings = tempPulse2Settings;
+                                dElite.deviceSettings.cellSettings[cellIndex].Actual_Pulse2Settings = new DElite.DeviceSettings.DeviceCellSettings.DevicePulse2Settings(tempMethodDataObject.CellObjects[cellIndex].PulsePotentials2, tempMethodDataObject.CellObjects[cellIndex].PulseTimes2, tempMethodDataObject.CellObjects[cellIndex].SampleTimeBegin, tempMethodDataObject.CellObjects[cellIndex].SampleTimeEnd);
                             }
                             dElite.deviceSettings.cellSettings[cellIndex].Actual_IsPulseType2 = tempMethodDataObject.CellObjects[cellIndex].IsPulseType2;
                             break;
@@ -2696,9 +2692,8 @@ namespace Welravex.RCNet.DecadeElite
             DecadeLogger.Info("ControlIF." + MethodBase.GetCurrentMethod().Name + "()");
 
             BasicState basicState = this.BasicState;
-            string propertyName = e.PropertyName;
 
-            switch (propertyName)
+            switch (e.PropertyName)
             {
                 case "ConnectionState":
 
