@@ -828,7 +828,7 @@ namespace Welravex.RCNet.DecadeElite
                 {
                     string[] results = args.Data;
 
-                    int index = Commands.Helper.GetStatusIndex("3F", 0);
+                    int index = Commands.Helper.GetStatusIndex(Commands.ACTUAL_OVEN_TEMP_2, 0);
                     double ovenTemperature = Commands.Helper.TempToDouble(results[index], Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                     string readinessReason = string.Empty;
                     lock (DataObjectLock)
@@ -844,12 +844,12 @@ namespace Welravex.RCNet.DecadeElite
 
                         this.statusDataObject.ovenTemperature = ovenTemperature;
 
-                        index = Commands.Helper.GetStatusIndex("30", 0);
+                        index = Commands.Helper.GetStatusIndex(Commands.ELECTRIC_VALVE, 0);
                         this.statusDataObject.valveIsLoading = (results[index] == "+0");
 
                         for (int c = 0; c < configDataObject.NumberOfCells; c++)
                         {
-                            index = Commands.Helper.GetStatusIndex("00", c + 1);
+                            index = Commands.Helper.GetStatusIndex(Commands.MAIN_MESUREMENT_MODE, c + 1);
                             if (Commands.Modes.TryGetValue(results[index], out string mode))
                             {
                                 statusDataObject.cellMode[c] = mode;
@@ -864,16 +864,16 @@ namespace Welravex.RCNet.DecadeElite
                             switch (statusDataObject.cellMode[c])
                             {
                                 case "DC":
-                                    index = Commands.Helper.GetStatusIndex("01", c + 1);
+                                    index = Commands.Helper.GetStatusIndex(Commands.DC_CURRENT_RANGE, c + 1);
                                     break;
                                 case "Pulse":
-                                    index = Commands.Helper.GetStatusIndex("87", c + 1);
+                                    index = Commands.Helper.GetStatusIndex(Commands.PULSE_CURR_RANGE, c + 1);
                                     break;
                                 case "Scan":
-                                    index = Commands.Helper.GetStatusIndex("91", c + 1);
+                                    index = Commands.Helper.GetStatusIndex(Commands.SCAN_CURR_RANGE, c + 1);
                                     break;
                                 default:
-                                    index = Commands.Helper.GetStatusIndex("01", c + 1);
+                                    index = Commands.Helper.GetStatusIndex(Commands.DC_CURRENT_RANGE, c + 1);
                                     break;
                             }
 
@@ -882,12 +882,12 @@ namespace Welravex.RCNet.DecadeElite
                             // two characters are used as the unit.
                             statusDataObject.rangeCellCurrent[c] = rangeField.Substring(1, rangeField.Length - 1);
 
-                            index = Commands.Helper.GetStatusIndex("15", 0);
+                            index = Commands.Helper.GetStatusIndex(Commands.CELL_ONOFF, 0);
                             // Cell on/off is read from one device-wide field (cell index 0), so
                             // every cell in this loop gets the same value.
                             statusDataObject.cellsOn[c] = (results[index].Trim() == "0");
 
-                            index = Commands.Helper.GetStatusIndex("09", c + 1);
+                            index = Commands.Helper.GetStatusIndex(Commands.CELL_CURRENT_LCD, c + 1);
                             // The flag tells SetUncompensatedCurrent whether the firmware is older
                             // than SpecialValues_Update_FW. Versions compare as digits with the
                             // dots removed, e.g. "1.2.3" becomes 123.
