@@ -1469,7 +1469,7 @@ namespace Welravex.RCNet.DecadeElite
                         {
                             // A runtime of 0, or of 5999940 s (99999 min) or more, is shown as
                             // infinite.
-                            statusDataObject.displayInfinityRunTime = dblDeviceRunTimeSeconds == 0 || dblDeviceRunTimeSeconds >= 5999940;
+                            statusDataObject.displayInfinityRunTime = dblDeviceRunTimeSeconds == 0 || dblDeviceRunTimeSeconds >= MethodDataObject.RUNTIME_MAX;
 
                             statusDataObject.runTime = runtimeSecs / 60.0;
                             statusDataObject.elapsedRuntime = elapsedRuntimeSecs / 60.0;
@@ -2638,7 +2638,7 @@ namespace Welravex.RCNet.DecadeElite
             if (this.isMonitorBaseline)
             {
                 // make online chrom run forever
-                this.DeviceRunTimeInSeconds = 5999940;
+                this.DeviceRunTimeInSeconds = MethodDataObject.RUNTIME_MAX;
             }
             else
             {
