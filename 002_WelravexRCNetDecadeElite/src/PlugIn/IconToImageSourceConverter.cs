@@ -16,37 +16,37 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             ImageSource img = null;
             if (values[0] is DecadeIconsObject[])
             {
-                int num = 0;
+                int index = 0;
                 // If no index binding is supplied, the first entry is used.
                 if (values.Length > 1)
                 {
-                    num = System.Convert.ToInt32(values[1]);
+                    index = System.Convert.ToInt32(values[1]);
                 }
                 DecadeIconsObject[] dios = values[0] as DecadeIconsObject[];
                 // An index past the end of the array gives null, not an exception.
-                if (dios != null && dios.Length > num)
+                if (dios != null && dios.Length > index)
                 {
                     if (values.Length > 1)
                     {
-                        num = System.Convert.ToInt32(values[1]);
+                        index = System.Convert.ToInt32(values[1]);
                     }
-                    if (parameter is string text)
+                    if (parameter is string iconName)
                     {
-                        switch (text)
+                        switch (iconName)
                         {
                             case "oven":
-                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Temperature, 64, 64);
+                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Temperature, 64, 64);
                                 return img;
                             // The minimal object supports only "oven" and "uncomp"; "mode" and
                             // "ic" return null for it.
                             case "uncomp":
-                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Cell, 64, 64);
+                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Cell, 64, 64);
                                 return img;
                             case "mode":
-                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Mode, 64, 64);
+                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Mode, 64, 64);
                                 return img;
                             case "ic":
-                                img = dios[num].GetImageSourceFromIcon(dios[num].Icon_Acqui, 64, 64);
+                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Acqui, 64, 64);
                                 return img;
                         }
                     }
@@ -58,9 +58,9 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 DecadeIconsObjectMinimal dio = values[0] as DecadeIconsObjectMinimal;
                 if (dio != null)
                 {
-                    if (parameter is string text2)
+                    if (parameter is string iconName)
                     {
-                        switch (text2)
+                        switch (iconName)
                         {
                             case "oven":
                                 img = dio.GetImageSourceFromIcon(dio.Icon_Temperature, 64, 64);
