@@ -13,7 +13,6 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
     {
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            ImageSource img = null;
             if (values[0] is DecadeIconsObject[])
             {
                 int index = 0;
@@ -35,19 +34,15 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         switch (iconName)
                         {
                             case "oven":
-                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Temperature, 64, 64);
-                                return img;
+                                return dios[index].GetImageSourceFromIcon(dios[index].Icon_Temperature, 64, 64);
                             // The minimal object supports only "oven" and "uncomp"; "mode" and
                             // "ic" return null for it.
                             case "uncomp":
-                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Cell, 64, 64);
-                                return img;
+                                return dios[index].GetImageSourceFromIcon(dios[index].Icon_Cell, 64, 64);
                             case "mode":
-                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Mode, 64, 64);
-                                return img;
+                                return dios[index].GetImageSourceFromIcon(dios[index].Icon_Mode, 64, 64);
                             case "ic":
-                                img = dios[index].GetImageSourceFromIcon(dios[index].Icon_Acqui, 64, 64);
-                                return img;
+                                return dios[index].GetImageSourceFromIcon(dios[index].Icon_Acqui, 64, 64);
                         }
                     }
                     return null;
@@ -63,17 +58,15 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         switch (iconName)
                         {
                             case "oven":
-                                img = dio.GetImageSourceFromIcon(dio.Icon_Temperature, 64, 64);
-                                return img;
+                                return dio.GetImageSourceFromIcon(dio.Icon_Temperature, 64, 64);
                             case "uncomp":
-                                img = dio.GetImageSourceFromIcon(dio.Icon_Cell, 64, 64);
-                                return img;
+                                return dio.GetImageSourceFromIcon(dio.Icon_Cell, 64, 64);
                         }
                     }
                     return null;
                 }
             }
-            return img;
+            return null;
         }
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
