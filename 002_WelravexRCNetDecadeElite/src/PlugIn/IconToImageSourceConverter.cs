@@ -25,10 +25,6 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 // An index past the end of the array gives null, not an exception.
                 if (dios != null && dios.Length > index)
                 {
-                    if (values.Length > 1)
-                    {
-                        index = System.Convert.ToInt32(values[1]);
-                    }
                     if (parameter is string iconName)
                     {
                         switch (iconName)
