@@ -150,8 +150,6 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 }
 
                 this.cellOn = value;
-
-                this.cellOn = value;
             }
         }
 

@@ -41,7 +41,6 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                     this.Icon_Cell = Resources.I_cell_off;                    
                 }
                 this.cellOn = value;
-                this.cellOn = value;
             }
         }
 
