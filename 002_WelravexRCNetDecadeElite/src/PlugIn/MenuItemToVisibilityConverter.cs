@@ -72,11 +72,11 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         {
                             // An unset value is read as false; any other value that is not a bool
                             // throws and collapses the item.
-                            bool single = (values[0] == DependencyProperty.UnsetValue) ? false : (bool)(values[0] ?? false);
+                            bool hasValcoValve = (values[0] == DependencyProperty.UnsetValue) ? false : (bool)(values[0] ?? false);
                             // A null valve flag counts as true, so Inject shows and Load stays
                             // hidden.
-                            bool internal_has_valco = (bool)(values[1] ?? true);
-                            if (single && internal_has_valco)
+                            bool valveIsLoading = (bool)(values[1] ?? true);
+                            if (hasValcoValve && valveIsLoading)
                             {
                                 visibility = Visibility.Visible;
                             }
@@ -84,9 +84,9 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         break;
                     case "valveload":
                         {
-                            bool single = (values[0] == DependencyProperty.UnsetValue) ? false : (bool)(values[0] ?? false);
-                            bool internal_has_valco = (bool)(values[1] ?? true);
-                            if (single && !internal_has_valco)
+                            bool hasValcoValve = (values[0] == DependencyProperty.UnsetValue) ? false : (bool)(values[0] ?? false);
+                            bool valveIsLoading = (bool)(values[1] ?? true);
+                            if (hasValcoValve && !valveIsLoading)
                             {
                                 visibility = Visibility.Visible;
                             }
