@@ -23,7 +23,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             // rather than breaking the binding.
             try
             {
-                int c;
+                int cellIndex;
                 switch (mode)
                 {
                     case "header":
@@ -34,12 +34,12 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         }
                         break;
                     case "autozero":
-                        if (setup[1] != null) c = (System.Convert.ToInt32(setup[1]) - 1); else c = 0;
-                        // Example: for "autozero_2" with 3 status strings, c is 1 and 3 > 1, so
+                        if (setup[1] != null) cellIndex = (System.Convert.ToInt32(setup[1]) - 1); else cellIndex = 0;
+                        // Example: for "autozero_2" with 3 status strings, cellIndex is 1 and 3 > 1, so
                         // the item is visible. "autozero_1_s" is visible when the array is null or
                         // has one entry.
                         if (((values[0] as string[]) == null && setup.Length > 2)
-                            || (((values[0] as string[] ?? new string[0]).Length > c)
+                            || (((values[0] as string[] ?? new string[0]).Length > cellIndex)
                             && ((setup.Length > 2 && (values[0] as string[] ?? new string[0]).Length <= 1)
                             || (setup.Length <= 2 && (values[0] as string[] ?? new string[0]).Length > 1))))
                         {
@@ -47,11 +47,11 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         }
                         break;
                     case "cellon":
-                        if (setup[1] != null) c = (System.Convert.ToInt32(setup[1]) - 1); else c = 0;
+                        if (setup[1] != null) cellIndex = (System.Convert.ToInt32(setup[1]) - 1); else cellIndex = 0;
                         // A cell-on item shows only while that cell's status string contains
                         // "off", matched without regard to case.
                         if (((values[0] as string[]) == null && setup.Length > 2)
-                            || (((values[0] as string[] ?? new string[0]).Length > c) && ((values[0] as string[] ?? new string[0])[c].ToLower().Contains("off"))
+                            || (((values[0] as string[] ?? new string[0]).Length > cellIndex) && ((values[0] as string[] ?? new string[0])[cellIndex].ToLower().Contains("off"))
                             && ((setup.Length > 2 && (values[0] as string[] ?? new string[0]).Length <= 1)
                             || (setup.Length <= 2 && (values[0] as string[] ?? new string[0]).Length > 1))))
                         {
@@ -59,9 +59,9 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                         }
                         break;
                     case "celloff":
-                        if (setup[1] != null) c = (System.Convert.ToInt32(setup[1]) - 1); else c = 0;
+                        if (setup[1] != null) cellIndex = (System.Convert.ToInt32(setup[1]) - 1); else cellIndex = 0;
                         // Unlike cell-on, a null status array never shows a cell-off item.
-                        if (((values[0] as string[] ?? new string[0]).Length > c) && !((values[0] as string[] ?? new string[0])[c].ToLower().Contains("off"))
+                        if (((values[0] as string[] ?? new string[0]).Length > cellIndex) && !((values[0] as string[] ?? new string[0])[cellIndex].ToLower().Contains("off"))
                             && ((setup.Length > 2 && (values[0] as string[] ?? new string[0]).Length <= 1)
                             || (setup.Length <= 2 && (values[0] as string[] ?? new string[0]).Length > 1)))
                         {
