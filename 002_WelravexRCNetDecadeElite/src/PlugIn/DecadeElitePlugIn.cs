@@ -248,10 +248,10 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             this.runtimeHelper = new RuntimeHelperEx();
 
             // RuntimeChangedEvent is forwarded from here only when the helper is a RuntimeHelper.
-            RuntimeHelper runtimeHelperEx = (this.RuntimeHelper as RuntimeHelper);
-            if (runtimeHelperEx != null)
+            RuntimeHelper helper = (this.RuntimeHelper as RuntimeHelper);
+            if (helper != null)
             {
-                runtimeHelperEx.PropertyChanged += delegate (object sender, PropertyChangedEventArgs args)
+                helper.PropertyChanged += delegate (object sender, PropertyChangedEventArgs args)
                 {
                     var runtimeHelper = sender as RuntimeHelper;
                     if (runtimeHelper == null) return;
@@ -465,14 +465,14 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
         /// </summary>
         private bool[] CheckCells(RuntimeHelperEx runtimeHelper)
         {
-            bool[] tmp = new bool[4];
+            bool[] connected = new bool[4];
 
             for (int i = 0; i < (runtimeHelper.CellStatus != null ? runtimeHelper.CellStatus.Length : 0); i++)
             {
-                tmp[i] = true;
+                connected[i] = true;
             }
 
-            return tmp;
+            return connected;
         }
         #endregion
 
@@ -514,9 +514,9 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
         {
             // The sign carries the requested state: on sends +cellId, off sends -cellId. For
             // example, switching cell 2 off sends -2.
-            int tmp = onoff ? 1 : -1;
+            int sign = onoff ? 1 : -1;
 
-            this.providerEvents.DoDirectControl("CellOnOff", cellId * tmp, DeviceNumber);
+            this.providerEvents.DoDirectControl("CellOnOff", cellId * sign, DeviceNumber);
         }
         public void Valve(int mode)
         {
