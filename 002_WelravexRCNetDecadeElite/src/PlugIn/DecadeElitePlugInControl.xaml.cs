@@ -47,21 +47,21 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 {
                     ConfigurationObject config = plugin.GetConfig();
                     MethodDataObject method = plugin.GetMethod();
-                    SerializableHelper.GetXml(config, out string temp_config);
-                    SerializableHelper.GetXml(method, out string temp_method);
+                    SerializableHelper.GetXml(config, out string configXml);
+                    SerializableHelper.GetXml(method, out string methodXml);
                     // A null result means the method editor was cancelled, and the stored method
                     // is left unchanged.
-                    string ret = EditMethodHelper.EditMethod(temp_config, temp_method);
-                    if (ret != null)
+                    string editedMethodXml = EditMethodHelper.EditMethod(configXml, methodXml);
+                    if (editedMethodXml != null)
                     {
-                        SerializableHelper.SetXml(out method, ret);
+                        SerializableHelper.SetXml(out method, editedMethodXml);
                         plugin.SetMethod(method);
                     }
                 }
                 else if (args.Command == CommandLibrary.CommandControls)
                 {
                     ConfigurationObject config = plugin.GetConfig();
-                    SerializableHelper.GetXml(config, out string xml_temp);
+                    SerializableHelper.GetXml(config, out string configXml);
                 }
                 else if (args.Command == CommandLibrary.CommandAutoZero1 || args.Command == CommandLibrary.CommandAutoZero2 || args.Command == CommandLibrary.CommandAutoZero3 ||
                     args.Command == CommandLibrary.CommandAutoZero4)
