@@ -153,12 +153,12 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 e.Command == CommandLibrary.CommandCell1On || e.Command == CommandLibrary.CommandCell2On || e.Command == CommandLibrary.CommandCell3On || e.Command == CommandLibrary.CommandCell4On ||
                 e.Command == CommandLibrary.CommandCell1Off || e.Command == CommandLibrary.CommandCell2Off || e.Command == CommandLibrary.CommandCell3Off || e.Command == CommandLibrary.CommandCell4Off)
             {
-                e.CanExecute = (helper.IsRunning == false) && helper.IsControlAllowed;
+                e.CanExecute = !helper.IsRunning && helper.IsControlAllowed;
             }
             else if (e.Command == CommandLibrary.CommandValveInject || e.Command == CommandLibrary.CommandValveLoad)
             {
                 // Valve commands also need a Valco valve to be present.
-                e.CanExecute = ((helper.IsRunning == false) && helper.IsControlAllowed && helper.HasValcoValve);
+                e.CanExecute = (!helper.IsRunning && helper.IsControlAllowed && helper.HasValcoValve);
             }
         }
 
