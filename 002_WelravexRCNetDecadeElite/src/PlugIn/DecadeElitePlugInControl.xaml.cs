@@ -81,7 +81,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                             // The dialog is placed at the centre of the invoking element, in
                             // screen coordinates.
                             Point pos = fw.PointToScreen(new Point(0, 0));
-                            dc.Left = pos.X + fw.ActualWidth / 2; ;
+                            dc.Left = pos.X + fw.ActualWidth / 2;
                             dc.Top = pos.Y + fw.ActualHeight / 2;
                         }
                     }
