@@ -40,8 +40,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                 get
                 {
                     // The version reported is always that of the assembly containing this code.
-                    var assembly = Assembly.GetExecutingAssembly().GetName();
-                    return assembly.Version.ToString();
+                    return Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 }
             }
 
@@ -140,8 +139,7 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
                     // collection do not alter.
                     var desc = new PluginModuleDescription[subModuleDescriptions.Count];
                     subModuleDescriptions.CopyTo(desc, 0);
-                    IRCConfigModuleDescription[] moduleDescriptions = desc;
-                    return moduleDescriptions;
+                    return desc;
                 }
             }
         }
