@@ -168,8 +168,7 @@ namespace Welravex.RCNet.DecadeElite.PlugInProvider
         // Status for any other device id is silently dropped.
         if (this.plugin != null && this.plugin.DeviceNumber == deviceId)
         {
-          var internalPlugin = (IInternalPlugIn)this.plugin;
-          internalPlugin.UpdateStatus(xmlStatus);
+          ((IInternalPlugIn)this.plugin).UpdateStatus(xmlStatus);
         }
       }
       catch (Exception)
