@@ -20,12 +20,12 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
 
             if (values[1] != null && values[1] is Array)
             {
-                var tmp = values[1] as Array;                
+                var entries = values[1] as Array;                
                 // "Cell" alone gets no bare label; any other name is shown as it is.
                 if (pName != "Cell") result = pName;
                 // The number is added only when the array holds more than one entry, for example
                 // "Cell 2" for index 1.
-                if (tmp != null && tmp.Length > 1)  result = string.Format("{0} {1}", pName, index + 1);
+                if (entries != null && entries.Length > 1)  result = string.Format("{0} {1}", pName, index + 1);
             }
             else
             {
