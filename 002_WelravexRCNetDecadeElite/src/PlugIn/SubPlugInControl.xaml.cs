@@ -54,7 +54,6 @@ namespace Welravex.RCNet.DecadeElite.PlugIn
             {
                 return;
             }
-            _ = plugIn.RuntimeHelper as RuntimeHelperEx;
         }
     }
 }
