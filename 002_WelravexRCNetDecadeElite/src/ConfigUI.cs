@@ -143,11 +143,11 @@ namespace Welravex.RCNet.DecadeElite
 
             if (radioUseUsb.Checked)
             {
-                configurationObject.ConnectionInfo.Type = "USB";
+                configurationObject.ConnectionInfo.Type = DEliteConnectionInfo.ConnTypeUSB;
             }
             else
             {
-                configurationObject.ConnectionInfo.Type = "TCPIP";
+                configurationObject.ConnectionInfo.Type = DEliteConnectionInfo.ConnTypeTCP;
             }
 
             // This rebuilds the COM list with the current text as the first, selected item. If the
@@ -240,7 +240,7 @@ namespace Welravex.RCNet.DecadeElite
             }
 
             // Any connection type other than "USB" selects TCP/IP.
-            bool isUsbSelected = configurationObject.ConnectionInfo.Type == "USB";
+            bool isUsbSelected = configurationObject.ConnectionInfo.Type == DEliteConnectionInfo.ConnTypeUSB;
             this.radioUseUsb.Checked = isUsbSelected;
             this.radioUseTcp.Checked = !isUsbSelected;
             EnableTcpInputs(!isUsbSelected);
@@ -501,7 +501,7 @@ namespace Welravex.RCNet.DecadeElite
 
         private bool IsConfigChanged()
         {
-            bool UseUsb = configurationObject.ConnectionInfo.Type == "USB";
+            bool UseUsb = configurationObject.ConnectionInfo.Type == DEliteConnectionInfo.ConnTypeUSB;
             // Option check boxes and unit boxes are not compared, so editing them alone leaves
             // Dirty unchanged.
             return radioUseUsb.Checked != UseUsb

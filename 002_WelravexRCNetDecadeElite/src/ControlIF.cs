@@ -568,7 +568,7 @@ namespace Welravex.RCNet.DecadeElite
                 dElite = new DElite();
 
                 DecadeLogger.Debug("ControlIF.ConnectDElite - DECADE connecting...");
-                if (configDataObject.ConnectionInfo.Type == "USB")
+                if (configDataObject.ConnectionInfo.Type == DEliteConnectionInfo.ConnTypeUSB)
                 {
                     dElite.DoConnect(configDataObject.ConnectionInfo.COMPort);
                 }
